@@ -1,13 +1,11 @@
 using System;
 using System.Data.SqlClient;
 using System.Collections;
-using IXVOTEC.MSRP.MSRPMetadataLib;
 using System.Windows.Forms;
 using System.Collections.Specialized;
 using IXVOTEC.MSRP.ZipName;
 using IXVOTEC.MSRP.SystemConfig;
 using IXVOTEC.MSRP.ExcMetadataLib;
-using IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Properties;
 using System.Collections.Generic;
 using System.Data;
 using IXVOTEC.MSRP.MetadataLib;
@@ -399,7 +397,8 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         /// </summary>
         public static string GetUserNameByLoginID(string UserLoginID) {
             try {
-                return string.Empty;
+                SortedList<string, string> LoginIDNameList = GetUserLoginIDNameList();
+                return LoginIDNameList.ContainsKey(UserLoginID) ? LoginIDNameList[UserLoginID] : string.Empty;
             } catch {
                 return "";
             }
@@ -409,7 +408,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         /// </summary>
         public static NameValueCollection GetUserNameByLoginID(string[] UserLoginIDColl) {
             try {
-                return new NameValueCollection();
+                NameValueCollection LoginIDNameColl = new NameValueCollection();
+                SortedList<string, string> LoginIDNameList = GetUserLoginIDNameList();
+                foreach (string UserLoginID in UserLoginIDColl)
+                    if (LoginIDNameList.ContainsKey(UserLoginID)) LoginIDNameColl.Add(UserLoginID, LoginIDNameList[UserLoginID]);
+                return LoginIDNameColl;
             } catch  {
                 return new NameValueCollection();
             } 
@@ -423,6 +426,15 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             System.Collections.Generic.SortedList<string, string> LoginIDNameList = new System.Collections.Generic.SortedList<string, string>();
             try
             {
+                using (SqlConnection SqlConn = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
+                {
+                    SqlCommand myComm = new SqlCommand("SELECT LoginID,UserName FROM " + ZipClassName.GetLayerFullName(EnumLayerName.用户表), SqlConn);
+                    SqlConn.Open();
+                    SqlDataReader reader = myComm.ExecuteReader();
+                    while (reader.Read())
+                        LoginIDNameList.Add(reader.GetString(0), reader.GetString(1));
+                    reader.Close();
+                }
                 return LoginIDNameList;
             }
             catch (Exception)
@@ -511,7 +523,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         if (UnFinishDugFaceCount == ReferDugFaceCount)
                         {
                             SelectClassIdx = SelectClassIdx + 1;
-                            SelectClassIdx = SelectClassIdx % 3;
+                            SelectClassIdx = (SelectClassIdx - 1) % 3 + 1;
                         }
                     }
                     else

@@ -331,6 +331,20 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         /// <returns></returns>
         public static bool IsPointInCoalSeam(IMap pMainMap, IPoint pTestPoint)
         {
+            //煤层面图层名称为“煤层”或“煤层_煤层编号”
+            string CoalSeamLayerName = ZipClassName.GetLayerShortName(EnumLayerName.煤层, string.Empty, EnumGeometryType.面图层, EnumLayerDatasetType.基础数据);
+            for (int i = 0; i < pMainMap.LayerCount; i++)
+            {
+                IFeatureLayer pFeatLayer = pMainMap.get_Layer(i) as IFeatureLayer;
+                if (pFeatLayer == null) continue;
+                string LayerName = pFeatLayer.Name.Substring(pFeatLayer.Name.IndexOf('.') + 1);
+                if (LayerName != CoalSeamLayerName && !LayerName.StartsWith(CoalSeamLayerName + "_")) continue;
+                IFeatureCursor pFeatCur = pFeatLayer.FeatureClass.Search(null, false);
+                for (IFeature pFeature = pFeatCur.NextFeature(); pFeature != null; pFeature = pFeatCur.NextFeature())
+                {
+                    if (((IRelationalOperator)pFeature.Shape).Contains(pTestPoint)) return true;
+                }
+            }
             return false;
         }
 

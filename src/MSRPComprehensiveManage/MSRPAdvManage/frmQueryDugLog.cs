@@ -56,11 +56,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 dtpDugDateFrom.Value = WFMDBUtil.GetServerDateTime();
                 //---------------------------
                 //加载掘进面类型信息、掘进状态信息
-                WFPDataType.LoadDugFacePurposeTypeToComboBox(cboDugType);
-                WFPDataType.LoadDugStatusToComboBox(cboDugStatus);
+                WFMDBUtil.LoadDugFacePurposeTypeToComboBox(cboDugType);
+                WFMDBUtil.LoadDugStatusToComboBox(cboDugStatus);
                 //---------------------------
                 //加载掘进队信息
-                this.m_ArrDugTeamID = WFPDataType.LoadDugTeamToComboBox(cboDugTeam);
+                this.m_ArrDugTeamID = WFMDBUtil.LoadDugTeamToComboBox(cboDugTeam);
                 //---------------------------
                 cboDugTaskType.Items.Add("未知");
                 this.m_ArrDugTaskType.Add(0);
@@ -188,7 +188,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                               " FROM " + pDugDayBillTableName + " A, " + pDugFaceTableName + " B, " + pDugClassTableName + " C " +
                               " WHERE A.DugFaceID=B.DugFaceID AND A.DugClassID=C.DugClassID " +
                               " ORDER BY A.DugFaceID ASC,A.DugLogID DESC";
-                DataSet pDataSet = WFPDataType.ExecSql(pSqlCondition, "MSRP_DugLogInfo");
+                DataSet pDataSet = WFMDBUtil.ExecSql(pSqlCondition, "MSRP_DugLogInfo");
                 m_BindingSource.DataSource = pDataSet.Tables["MSRP_DugLogInfo"];
                 dgvDugLog.DataSource = m_BindingSource;
                 bdNavigator.BindingSource = m_BindingSource;
@@ -221,7 +221,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                               " WHERE A.DugFaceID=B.DugFaceID AND A.DugClassID=C.DugClassID  and  "+
                               pFilter +
                               " ORDER BY A.DugFaceID ASC,A.DugLogID DESC";
-                DataSet pDataSet = WFPDataType.ExecSql(pSql, "MSRP_DugLogInfo");
+                DataSet pDataSet = WFMDBUtil.ExecSql(pSql, "MSRP_DugLogInfo");
                 m_BindingSource.DataSource = pDataSet.Tables["MSRP_DugLogInfo"];
                 dgvDugLog.DataSource = m_BindingSource;
                 bdNavigator.BindingSource = m_BindingSource;

@@ -409,7 +409,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         {
             try
             {
-                string filename = AppDomain.CurrentDomain.BaseDirectory + "SheetTemplet\\" + SheetTempletName;
+                string filename = AppDomain.CurrentDomain.BaseDirectory + "SheetTemplet/" + SheetTempletName;
                 if (!File.Exists(filename))
                     throw new Exception("未找到“连队地质预测预报”表单模板文件,请重新安装本产品");
                 if (!this.gridForecastInfo.LoadFromXML(filename))

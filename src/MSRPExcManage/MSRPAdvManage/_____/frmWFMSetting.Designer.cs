@@ -764,6 +764,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             this.txtDugFaceDisplayFilter.ReadOnly = true;
             this.txtDugFaceDisplayFilter.Size = new System.Drawing.Size(186, 42);
             this.txtDugFaceDisplayFilter.TabIndex = 5;
+            this.txtDugFaceDisplayFilter.Click += new System.EventHandler(this.txtDugFaceDisplayFilter_Click);
             // 
             // txtDugLogDisplayFilter
             // 
@@ -774,6 +775,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             this.txtDugLogDisplayFilter.ReadOnly = true;
             this.txtDugLogDisplayFilter.Size = new System.Drawing.Size(186, 42);
             this.txtDugLogDisplayFilter.TabIndex = 6;
+            this.txtDugLogDisplayFilter.Click += new System.EventHandler(this.txtDugLogDisplayFilter_Click);
             // 
             // txtMeasureLogDisplayFilter
             // 
@@ -784,6 +786,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             this.txtMeasureLogDisplayFilter.ReadOnly = true;
             this.txtMeasureLogDisplayFilter.Size = new System.Drawing.Size(186, 42);
             this.txtMeasureLogDisplayFilter.TabIndex = 7;
+            this.txtMeasureLogDisplayFilter.Click += new System.EventHandler(this.txtMeasureLogDisplayFilter_Click);
             // 
             // txtCoalFaceDisplayFilter
             // 
@@ -794,6 +797,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             this.txtCoalFaceDisplayFilter.ReadOnly = true;
             this.txtCoalFaceDisplayFilter.Size = new System.Drawing.Size(186, 42);
             this.txtCoalFaceDisplayFilter.TabIndex = 8;
+            this.txtCoalFaceDisplayFilter.Click += new System.EventHandler(this.txtCoalFaceDisplayFilter_Click);
             // 
             // txtCoalLogDisplayFilter
             // 
@@ -804,6 +808,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             this.txtCoalLogDisplayFilter.ReadOnly = true;
             this.txtCoalLogDisplayFilter.Size = new System.Drawing.Size(186, 42);
             this.txtCoalLogDisplayFilter.TabIndex = 9;
+            this.txtCoalLogDisplayFilter.Click += new System.EventHandler(this.txtCoalLogDisplayFilter_Click);
             // 
             // chkSaveDugFace
             // 

@@ -118,15 +118,15 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 }
                 //自动过滤设置
                 chkSaveDugFace.Checked = m_CurUserSettingInfo.IsSaveDugFaceFilter;
-                txtDugFaceDisplayFilter.Text = m_CurUserSettingInfo.DugFaceDisplayFilter;
+                txtDugFaceDisplayFilter.Text = ConvertEnFilterToChsFilter(EnumFilterEditType.DugFaceInfo, m_CurUserSettingInfo.DugFaceDisplayFilter);
                 chkSaveDugLog.Checked = m_CurUserSettingInfo.IsSaveDugLogFilter;
-                txtDugLogDisplayFilter.Text = m_CurUserSettingInfo.DugLogDisplayFilter;
+                txtDugLogDisplayFilter.Text = ConvertEnFilterToChsFilter(EnumFilterEditType.DugLogInfo, m_CurUserSettingInfo.DugLogDisplayFilter);
                 chkSaveMeasureLog.Checked = m_CurUserSettingInfo.IsSaveMeasureLogFilter;
-                txtMeasureLogDisplayFilter.Text = m_CurUserSettingInfo.MeasureLogDisplayFilter;
+                txtMeasureLogDisplayFilter.Text = ConvertEnFilterToChsFilter(EnumFilterEditType.MeasureLogInfo, m_CurUserSettingInfo.MeasureLogDisplayFilter);
                 chkSaveCoalFace.Checked = m_CurUserSettingInfo.IsSaveCoalFaceFilter;
-                txtCoalFaceDisplayFilter.Text = m_CurUserSettingInfo.CoalFaceDisplayFilter;
+                txtCoalFaceDisplayFilter.Text = ConvertEnFilterToChsFilter(EnumFilterEditType.CoalFaceInfo, m_CurUserSettingInfo.CoalFaceDisplayFilter);
                 chkSaveCoalLog.Checked = m_CurUserSettingInfo.IsSaveCoalLogFilter;
-                txtCoalLogDisplayFilter.Text = m_CurUserSettingInfo.CoalLogDisplayFilter;
+                txtCoalLogDisplayFilter.Text = ConvertEnFilterToChsFilter(EnumFilterEditType.CoalLogInfo, m_CurUserSettingInfo.CoalLogDisplayFilter);
                 this.ResumeLayout();
                 return true;
             }
@@ -309,7 +309,39 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         /// </summary>
         private void frmWFMSetting_Load(object sender, EventArgs e)
         {
+            InitAllDisplayFilterItemDict();
             LoadWFMSettingToUI();
+        }
+        /// <summary>
+        /// 打开过滤字符串编辑窗口，确定时显示新的中文过滤字符串并返回英文过滤字符串，否则返回原来的
+        /// </summary>
+        private string EditDisplayFilter(EnumFilterEditType FilterEditType, TextBox txtDisplayFilter, string OldEnDisplayFilter,
+            Dictionary<KeyValuePair<string, KeyValuePair<string, Type>>, List<object>> AllFilterItemDict)
+        {
+            frmFilterEditor frm = new frmFilterEditor(FilterEditType, txtDisplayFilter.Text, AllFilterItemDict);
+            if (frm.ShowDialog(this) != DialogResult.OK) return OldEnDisplayFilter;
+            txtDisplayFilter.Text = frm.NewChsDisplayFilter;
+            return frm.NewEnDisplayFilter;
+        }
+        private void txtDugFaceDisplayFilter_Click(object sender, EventArgs e)
+        {
+            m_CurUserSettingInfo.DugFaceDisplayFilter = EditDisplayFilter(EnumFilterEditType.DugFaceInfo, txtDugFaceDisplayFilter, m_CurUserSettingInfo.DugFaceDisplayFilter, m_DugFaceInfoAllFilterItemDict);
+        }
+        private void txtDugLogDisplayFilter_Click(object sender, EventArgs e)
+        {
+            m_CurUserSettingInfo.DugLogDisplayFilter = EditDisplayFilter(EnumFilterEditType.DugLogInfo, txtDugLogDisplayFilter, m_CurUserSettingInfo.DugLogDisplayFilter, m_DugLogInfoAllFilterItemDict);
+        }
+        private void txtMeasureLogDisplayFilter_Click(object sender, EventArgs e)
+        {
+            m_CurUserSettingInfo.MeasureLogDisplayFilter = EditDisplayFilter(EnumFilterEditType.MeasureLogInfo, txtMeasureLogDisplayFilter, m_CurUserSettingInfo.MeasureLogDisplayFilter, m_MeasureLogAllFilterItemDict);
+        }
+        private void txtCoalFaceDisplayFilter_Click(object sender, EventArgs e)
+        {
+            m_CurUserSettingInfo.CoalFaceDisplayFilter = EditDisplayFilter(EnumFilterEditType.CoalFaceInfo, txtCoalFaceDisplayFilter, m_CurUserSettingInfo.CoalFaceDisplayFilter, m_CoalFaceInfoAllFilterItemDict);
+        }
+        private void txtCoalLogDisplayFilter_Click(object sender, EventArgs e)
+        {
+            m_CurUserSettingInfo.CoalLogDisplayFilter = EditDisplayFilter(EnumFilterEditType.CoalLogInfo, txtCoalLogDisplayFilter, m_CurUserSettingInfo.CoalLogDisplayFilter, m_CoalLogAllFilterItemDict);
         }
         /// <summary>
         /// 选择设计巷道显示符号

@@ -3,7 +3,6 @@ using System;
 
 using System.Text;
 
-using IXVOTEC.MSRP.MSRPDBOptr;
 
 using IXVOTEC.MSRP.SystemConfig;
 

@@ -9,10 +9,6 @@ using System.Data.SqlClient;
 using WeifenLuo.WinFormsUI.Docking;
 
 using IXVOTEC.MSRP.SystemConfig;
-using IXVOTEC.WinFormCommonLib.WFMFunction;
-using IXVOTEC.WinFormCommonLib.WFMResource;
-using IXVOTEC.WinFormCommonLib.WFMControl;
-using IXVOTEC.WinFormCommonLib;
 using IXVOTEC.MSRP.ZipName;
 using IXVOTEC.MSRP.CommonLib.SimpleReport;
 using IXVOTEC.MSRP.CommonLib;
@@ -702,7 +698,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     string coalTeamName = cmbCoalTeam.Text;
                     string coalTeamID = m_CoalTeamIDAndName[coalTeamName].ToString();
                     int TeamID = Convert.ToInt32(coalTeamID);
-                    sqlStr += " and A.CoalTeamID = @CoalTeamID";
+                    sqlStr += " and B.CoalTeamID = @CoalTeamID";
                     parameters.Add(new SqlParameter("@CoalTeamID", TeamID));
                 }
                 if (chkCoalDateFrom.Checked)

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing.Design;
 using IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage;
-using IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.MSRPTableManage;
 namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
 {
     #region 枚举

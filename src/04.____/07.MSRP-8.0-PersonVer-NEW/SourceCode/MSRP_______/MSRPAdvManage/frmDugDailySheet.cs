@@ -375,7 +375,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             try
             {
                 string msrpMainPath = AppDomain.CurrentDomain.BaseDirectory;
-                string templetPath = msrpMainPath + @"SheetTemplet\" + C_TEMPLET_NAME;
+                string templetPath = msrpMainPath + @"SheetTemplet/" + C_TEMPLET_NAME;
                 if (!File.Exists(templetPath)) { throw new Exception("未找到掘进工作面突出预测表单模板文件,请重新安装本产品"); }
 
                 bool lodFlag = InputGrid.LoadFromXML(templetPath);

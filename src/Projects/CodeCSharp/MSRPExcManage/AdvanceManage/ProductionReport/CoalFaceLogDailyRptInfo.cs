@@ -137,7 +137,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         if (TeamCount == ClassCount)
                         {
                             SelectClassIdx = SelectClassIdx + 1;
-                            SelectClassIdx = SelectClassIdx % 3;
+                            SelectClassIdx = (SelectClassIdx - 1) % 3 + 1;
                         }
                     }
                     else

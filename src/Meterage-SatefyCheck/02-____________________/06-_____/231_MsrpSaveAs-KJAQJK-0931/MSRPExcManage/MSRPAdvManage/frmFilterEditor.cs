@@ -45,6 +45,22 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             txtFilterExpress.Text = GetChsDisplayFilterString(m_SeletFilterItemDict);
         }
 
+        /// <summary>
+        /// 确定：记录新的过滤字符串
+        /// </summary>
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            m_NewChsDisplayFilter = txtFilterExpress.Text;
+            this.DialogResult = DialogResult.OK;
+        }
+        /// <summary>
+        /// 取消
+        /// </summary>
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.Cancel;
+        }
+
         public string NewChsDisplayFilter
         {
             get { return m_NewChsDisplayFilter; }
@@ -574,6 +590,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             this.btnCancel.TabIndex = 1;
             this.btnCancel.Text = "取消";
             this.btnCancel.UseVisualStyleBackColor = true;
+            this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
             // 
             // btnOK
             // 
@@ -583,6 +600,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             this.btnOK.TabIndex = 0;
             this.btnOK.Text = "确定";
             this.btnOK.UseVisualStyleBackColor = true;
+            this.btnOK.Click += new EventHandler(this.btnOK_Click);
             // 
             // frmFilterEditor
             // 
