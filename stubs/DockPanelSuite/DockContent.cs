@@ -2,6 +2,7 @@
 // 本文件是 DockPanelSuite（WeifenLuo.WinFormsUI.Docking）的替代品，为本项目编写：
 // DockPanelSuite 无法获得，这里只实现 MSRPAdvManage 的窗体和主程序所用到的成员。
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace WeifenLuo.WinFormsUI.Docking
@@ -65,7 +66,41 @@ namespace WeifenLuo.WinFormsUI.Docking
                 m_DockPanel.RemoveContent(this);
             }
             m_DockPanel = panel;
+            // Mono 的 DataGridView 在建立句柄时重新生成已绑定的列：显示前记下各列的设置，显示后恢复
+            List<Action> RestoreColumns = new List<Action>();
+            SaveGridColumns(this, RestoreColumns);
             panel.AddContent(this);
+            foreach (Action Restore in RestoreColumns) { Restore(); }
+        }
+        /// <summary>
+        /// 记下控件中各表格列的标题、宽度、可见性和格式
+        /// </summary>
+        private static void SaveGridColumns(Control Parent, List<Action> RestoreColumns)
+        {
+            foreach (Control Child in Parent.Controls)
+            {
+                DataGridView Grid = Child as DataGridView;
+                if (Grid != null)
+                {
+                    foreach (DataGridViewColumn Column in Grid.Columns)
+                    {
+                        string Name = Column.Name, HeaderText = Column.HeaderText;
+                        int Width = Column.Width;
+                        bool Visible = Column.Visible;
+                        DataGridViewCellStyle Style = Column.DefaultCellStyle;
+                        RestoreColumns.Add(delegate
+                        {
+                            DataGridViewColumn NewColumn = Grid.Columns[Name];
+                            if (NewColumn == null) { return; }
+                            NewColumn.HeaderText = HeaderText;
+                            NewColumn.Width = Width;
+                            NewColumn.Visible = Visible;
+                            NewColumn.DefaultCellStyle = Style;
+                        });
+                    }
+                }
+                SaveGridColumns(Child, RestoreColumns);
+            }
         }
         /// <summary>
         /// 从面板移除后调用

@@ -110,6 +110,12 @@ namespace WeifenLuo.WinFormsUI.Docking
             m_ContentPages.Remove(content);
             m_Contents.Remove(content);
 
+            //先选中相邻的选项卡再移除（Mono 下移除选中页后，新的选中页不显示）
+            int pageIdx = m_TabControl.TabPages.IndexOf(thePage);
+            if (m_TabControl.SelectedTab == thePage && m_TabControl.TabPages.Count > 1)
+            {
+                m_TabControl.SelectedIndex = (pageIdx > 0) ? pageIdx - 1 : 1;
+            }
             if (!content.IsDisposed && thePage.Controls.Contains(content))
             {
                 thePage.Controls.Remove(content);

@@ -429,7 +429,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     int DeleteRowCount = Count - this.m_WorkFaceInfoList.Count;
                     for (int i = 0; i < DeleteRowCount; i++)
                     {
-                        FlexCell.Row row = this.gridForecastInfo.Row(i + C_START_FILLDATA_ROW);
+                        FlexCell.Row row = this.gridForecastInfo.Row(C_START_FILLDATA_ROW);
                         if (row != null)
                             row.Delete();
                     }

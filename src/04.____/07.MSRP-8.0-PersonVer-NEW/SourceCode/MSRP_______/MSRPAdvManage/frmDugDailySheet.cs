@@ -1013,7 +1013,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     {
                         if (errorMessage.Substring(errorMessage.Length - 1) == ",")
                         {
-                            errorMessage = errorMessage.Substring(0, errorMessage.Length - 2) + "。\r";
+                            errorMessage = errorMessage.TrimEnd(',') + "。\r";
                         }
                     }
                 }
