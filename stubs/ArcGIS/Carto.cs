@@ -16,14 +16,8 @@ namespace ESRI.ArcGIS.Carto
     [Flags]
     public enum esriViewDrawPhase
     {
-        esriViewNone = 0,
-        esriViewBackground = 1,
-        esriViewGeography = 2,
-        esriViewGeoSelection = 4,
         esriViewGraphics = 8,
-        esriViewGraphicSelection = 16,
-        esriViewForeground = 32,
-        esriViewAll = 63
+        esriViewGraphicSelection = 16
     }
     #endregion
 
@@ -35,26 +29,20 @@ namespace ESRI.ArcGIS.Carto
         /// 当前显示范围 (读写均为副本)
         /// </summary>
         IEnvelope Extent { get; set; }
-        IEnvelope FullExtent { get; set; }
-        IMap FocusMap { get; }
         void Refresh();
         void PartialRefresh(esriViewDrawPhase phase, object data, IEnvelope envelope);
     }
 
     public interface IMap
     {
-        string Name { get; set; }
         int LayerCount { get; }
         ILayer get_Layer(int index);
         void AddLayer(ILayer layer);
-        void DeleteLayer(ILayer layer);
-        void ClearLayers();
     }
 
     public interface IGraphicsContainer
     {
         void AddElement(IElement element, int zorder);
-        void DeleteElement(IElement element);
         void DeleteAllElements();
         /// <summary>
         /// 从头开始枚举图元
@@ -67,20 +55,16 @@ namespace ESRI.ArcGIS.Carto
     }
 
     /// <summary>
-    /// 地图: 同时是活动视图和图元容器。Refresh/PartialRefresh 只计数, 不绘制。
+    /// 地图: 同时是活动视图和图元容器。Refresh/PartialRefresh 不绘制。
     /// </summary>
     public class MapClass : IMap, IActiveView, IGraphicsContainer
     {
-        private string m_Name = "Layers";
         private List<ILayer> m_Layers = new List<ILayer>();
         private List<IElement> m_Elements = new List<IElement>();
         private int m_EnumIndex = 0;
         private IEnvelope m_Extent = new EnvelopeClass();
-        private IEnvelope m_FullExtent = new EnvelopeClass();
-        private int m_RefreshCount = 0;
 
         #region IMap
-        public string Name { get { return m_Name; } set { m_Name = value; } }
         public int LayerCount { get { return m_Layers.Count; } }
         public ILayer get_Layer(int index) { return m_Layers[index]; }
 
@@ -92,9 +76,6 @@ namespace ESRI.ArcGIS.Carto
             if (layer == null) throw new ArgumentNullException("layer");
             m_Layers.Insert(0, layer);
         }
-
-        public void DeleteLayer(ILayer layer) { m_Layers.Remove(layer); }
-        public void ClearLayers() { m_Layers.Clear(); }
         #endregion
 
         #region IActiveView
@@ -106,22 +87,9 @@ namespace ESRI.ArcGIS.Carto
             set { m_Extent = value == null ? new EnvelopeClass() : (IEnvelope)((ESRI.ArcGIS.esriSystem.IClone)value).Clone(); }
         }
 
-        public IEnvelope FullExtent
-        {
-            get { return (IEnvelope)((ESRI.ArcGIS.esriSystem.IClone)m_FullExtent).Clone(); }
-            set { m_FullExtent = value == null ? new EnvelopeClass() : (IEnvelope)((ESRI.ArcGIS.esriSystem.IClone)value).Clone(); }
-        }
+        public void Refresh() { }
 
-        public IMap FocusMap { get { return this; } }
-
-        public void Refresh() { m_RefreshCount++; }
-
-        public void PartialRefresh(esriViewDrawPhase phase, object data, IEnvelope envelope) { m_RefreshCount++; }
-
-        /// <summary>
-        /// Refresh 和 PartialRefresh 被调用的次数 (替身附加, 供测试检查)
-        /// </summary>
-        public int RefreshCount { get { return m_RefreshCount; } }
+        public void PartialRefresh(esriViewDrawPhase phase, object data, IEnvelope envelope) { }
         #endregion
 
         #region IGraphicsContainer
@@ -130,8 +98,6 @@ namespace ESRI.ArcGIS.Carto
             if (element == null) throw new ArgumentNullException("element");
             m_Elements.Add(element);
         }
-
-        public void DeleteElement(IElement element) { m_Elements.Remove(element); }
 
         public void DeleteAllElements()
         {
@@ -253,7 +219,6 @@ namespace ESRI.ArcGIS.Carto
     public interface ILayer
     {
         string Name { get; set; }
-        bool Visible { get; set; }
     }
 
     public interface IFeatureLayer : ILayer
@@ -264,7 +229,6 @@ namespace ESRI.ArcGIS.Carto
     public interface IRasterLayer : ILayer
     {
         IRaster Raster { get; }
-        void CreateFromRaster(IRaster raster);
         void CreateFromDataset(IRasterDataset dataset);
     }
 
@@ -274,11 +238,9 @@ namespace ESRI.ArcGIS.Carto
     public class FeatureLayerClass : IFeatureLayer
     {
         private string m_Name = string.Empty;
-        private bool m_Visible = true;
         private IFeatureClass m_FeatureClass;
 
         public string Name { get { return m_Name; } set { m_Name = value; } }
-        public bool Visible { get { return m_Visible; } set { m_Visible = value; } }
         public IFeatureClass FeatureClass { get { return m_FeatureClass; } set { m_FeatureClass = value; } }
     }
 
@@ -288,14 +250,12 @@ namespace ESRI.ArcGIS.Carto
     public class RasterLayerClass : IRasterLayer
     {
         private string m_Name = string.Empty;
-        private bool m_Visible = true;
         private IRaster m_Raster;
 
         public string Name { get { return m_Name; } set { m_Name = value; } }
-        public bool Visible { get { return m_Visible; } set { m_Visible = value; } }
         public IRaster Raster { get { return m_Raster; } }
 
-        public void CreateFromRaster(IRaster raster)
+        private void CreateFromRaster(IRaster raster)
         {
             if (raster == null) throw new ArgumentNullException("raster");
             m_Raster = raster;

@@ -27,14 +27,12 @@ namespace ESRI.ArcGIS.DataSourcesRaster
     /// </summary>
     public class RasterDatasetClass : IRasterDataset, IDataset
     {
-        private IWorkspace m_Workspace;
         private string m_Name;
         internal readonly double m_XMin, m_YMax, m_CellSize;
         internal readonly double[,] m_Values;
 
-        internal RasterDatasetClass(IWorkspace workspace, string name, double xMin, double yMax, double cellSize, double[,] values)
+        internal RasterDatasetClass(string name, double xMin, double yMax, double cellSize, double[,] values)
         {
-            m_Workspace = workspace;
             m_Name = name;
             m_XMin = xMin;
             m_YMax = yMax;
@@ -43,7 +41,6 @@ namespace ESRI.ArcGIS.DataSourcesRaster
         }
 
         public string Name { get { return m_Name; } }
-        public IWorkspace Workspace { get { return m_Workspace; } }
 
         public IRaster CreateDefaultRaster()
         {

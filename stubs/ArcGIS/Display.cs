@@ -25,15 +25,13 @@ namespace ESRI.ArcGIS.Display
         esriSLSDot = 2,
         esriSLSDashDot = 3,
         esriSLSDashDotDot = 4,
-        esriSLSNull = 5,
-        esriSLSInsideFrame = 6
+        esriSLSNull = 5
     }
 
     public enum esriSimpleFillStyle
     {
         esriSFSSolid = 0,
         esriSFSNull = 1,
-        esriSFSHollow = 1,
         esriSFSHorizontal = 2,
         esriSFSVertical = 3,
         esriSFSForwardDiagonal = 4,
@@ -65,16 +63,13 @@ namespace ESRI.ArcGIS.Display
     {
         esriTHALeft = 0,
         esriTHACenter = 1,
-        esriTHARight = 2,
-        esriTHAFull = 3
+        esriTHARight = 2
     }
 
     public enum esriTextVerticalAlignment
     {
         esriTVATop = 0,
-        esriTVACenter = 1,
-        esriTVABaseline = 2,
-        esriTVABottom = 3
+        esriTVACenter = 1
     }
     #endregion
 
@@ -216,7 +211,6 @@ namespace ESRI.ArcGIS.Display
         /// </summary>
         ILineDecoration LineDecoration { get; set; }
         bool DecorationOnTop { get; set; }
-        double Offset { get; set; }
     }
 
     public interface ILineDecoration
@@ -224,7 +218,6 @@ namespace ESRI.ArcGIS.Display
         void AddElement(ILineDecorationElement element);
         ILineDecorationElement get_Element(int index);
         int ElementCount { get; }
-        void ClearElements();
     }
 
     public interface ILineDecorationElement
@@ -243,7 +236,6 @@ namespace ESRI.ArcGIS.Display
         void AddPosition(double position);
         double get_Position(int index);
         int PositionCount { get; }
-        void ClearPositions();
     }
 
     public interface IFillSymbol
@@ -267,7 +259,6 @@ namespace ESRI.ArcGIS.Display
         /// 字号 (磅)
         /// </summary>
         double Size { get; set; }
-        double Angle { get; set; }
         esriTextHorizontalAlignment HorizontalAlignment { get; set; }
         esriTextVerticalAlignment VerticalAlignment { get; set; }
         string Text { get; set; }
@@ -402,7 +393,6 @@ namespace ESRI.ArcGIS.Display
         private esriLineJoinStyle m_Join = esriLineJoinStyle.esriLJSRound;
         private ILineDecoration m_LineDecoration = null;
         private bool m_DecorationOnTop = false;
-        private double m_Offset = 0;
 
         public IColor Color { get { return RgbColorClass.Copy(m_Color); } set { m_Color = RgbColorClass.Copy(value); } }
         public double Width { get { return m_Width; } set { m_Width = value; } }
@@ -410,7 +400,6 @@ namespace ESRI.ArcGIS.Display
         public esriLineJoinStyle Join { get { return m_Join; } set { m_Join = value; } }
         public ILineDecoration LineDecoration { get { return m_LineDecoration; } set { m_LineDecoration = value; } }
         public bool DecorationOnTop { get { return m_DecorationOnTop; } set { m_DecorationOnTop = value; } }
-        public double Offset { get { return m_Offset; } set { m_Offset = value; } }
 
         public IClone Clone() { return (IClone)PersistUtil.CloneByPersist(this); }
         public void Save(IStream pstm, int fClearDirty) { PersistUtil.Save(this, pstm); }
@@ -424,7 +413,6 @@ namespace ESRI.ArcGIS.Display
             w.Write((int)m_Join);
             PersistUtil.WriteObject(w, m_LineDecoration);
             w.Write(m_DecorationOnTop);
-            w.Write(m_Offset);
         }
 
         void IPersistData.ReadFrom(BinaryReader r)
@@ -435,7 +423,6 @@ namespace ESRI.ArcGIS.Display
             m_Join = (esriLineJoinStyle)r.ReadInt32();
             m_LineDecoration = (ILineDecoration)PersistUtil.ReadObject(r);
             m_DecorationOnTop = r.ReadBoolean();
-            m_Offset = r.ReadDouble();
         }
     }
 
@@ -454,7 +441,6 @@ namespace ESRI.ArcGIS.Display
 
         public ILineDecorationElement get_Element(int index) { return m_Elements[index]; }
         public int ElementCount { get { return m_Elements.Count; } }
-        public void ClearElements() { m_Elements.Clear(); }
 
         public IClone Clone() { return (IClone)PersistUtil.CloneByPersist(this); }
         public void Save(IStream pstm, int fClearDirty) { PersistUtil.Save(this, pstm); }
@@ -497,7 +483,6 @@ namespace ESRI.ArcGIS.Display
         public void AddPosition(double position) { m_Positions.Add(position); }
         public double get_Position(int index) { return m_Positions[index]; }
         public int PositionCount { get { return m_Positions.Count; } }
-        public void ClearPositions() { m_Positions.Clear(); }
 
         public IClone Clone() { return (IClone)PersistUtil.CloneByPersist(this); }
         public void Save(IStream pstm, int fClearDirty) { PersistUtil.Save(this, pstm); }
@@ -564,14 +549,12 @@ namespace ESRI.ArcGIS.Display
     {
         private IColor m_Color = RgbColorClass.FromRgb(0, 0, 0);
         private double m_Size = 8;
-        private double m_Angle = 0;
         private esriTextHorizontalAlignment m_HorizontalAlignment = esriTextHorizontalAlignment.esriTHACenter;
         private esriTextVerticalAlignment m_VerticalAlignment = esriTextVerticalAlignment.esriTVACenter;
         private string m_Text = string.Empty;
 
         public IColor Color { get { return RgbColorClass.Copy(m_Color); } set { m_Color = RgbColorClass.Copy(value); } }
         public double Size { get { return m_Size; } set { m_Size = value; } }
-        public double Angle { get { return m_Angle; } set { m_Angle = value; } }
         public esriTextHorizontalAlignment HorizontalAlignment { get { return m_HorizontalAlignment; } set { m_HorizontalAlignment = value; } }
         public esriTextVerticalAlignment VerticalAlignment { get { return m_VerticalAlignment; } set { m_VerticalAlignment = value; } }
         public string Text { get { return m_Text; } set { m_Text = value ?? string.Empty; } }
@@ -584,7 +567,6 @@ namespace ESRI.ArcGIS.Display
         {
             PersistUtil.WriteObject(w, m_Color);
             w.Write(m_Size);
-            w.Write(m_Angle);
             w.Write((int)m_HorizontalAlignment);
             w.Write((int)m_VerticalAlignment);
             w.Write(m_Text);
@@ -594,7 +576,6 @@ namespace ESRI.ArcGIS.Display
         {
             m_Color = (IColor)PersistUtil.ReadObject(r);
             m_Size = r.ReadDouble();
-            m_Angle = r.ReadDouble();
             m_HorizontalAlignment = (esriTextHorizontalAlignment)r.ReadInt32();
             m_VerticalAlignment = (esriTextVerticalAlignment)r.ReadInt32();
             m_Text = r.ReadString();

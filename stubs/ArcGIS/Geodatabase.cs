@@ -18,34 +18,17 @@ namespace ESRI.ArcGIS.Geodatabase
     /// </summary>
     public enum esriFieldType
     {
-        esriFieldTypeSmallInteger = 0,
         esriFieldTypeInteger = 1,
-        esriFieldTypeSingle = 2,
-        esriFieldTypeDouble = 3,
         esriFieldTypeString = 4,
-        esriFieldTypeDate = 5,
         esriFieldTypeOID = 6,
         esriFieldTypeGeometry = 7,
-        esriFieldTypeBlob = 8,
-        esriFieldTypeRaster = 9,
-        esriFieldTypeGUID = 10,
-        esriFieldTypeGlobalID = 11,
-        esriFieldTypeXML = 12
-    }
-
-    public enum esriWorkspaceType
-    {
-        esriFileSystemWorkspace = 0,
-        esriLocalDatabaseWorkspace = 1,
-        esriRemoteDatabaseWorkspace = 2
+        esriFieldTypeGlobalID = 11
     }
     #endregion
 
     #region 接口
     public interface IWorkspace
     {
-        string PathName { get; }
-        esriWorkspaceType Type { get; }
     }
 
     public interface IFeatureWorkspace
@@ -69,12 +52,8 @@ namespace ESRI.ArcGIS.Geodatabase
     /// </summary>
     public interface IWorkspaceEdit
     {
-        void StartEditing(bool withUndoRedo);
-        void StopEditing(bool saveEdits);
-        bool IsBeingEdited();
         void StartEditOperation();
         void StopEditOperation();
-        void AbortEditOperation();
         void UndoEditOperation();
         void HasUndos(ref bool hasUndos);
     }
@@ -82,20 +61,10 @@ namespace ESRI.ArcGIS.Geodatabase
     public interface IDataset
     {
         string Name { get; }
-        IWorkspace Workspace { get; }
-    }
-
-    public interface IField
-    {
-        string Name { get; }
-        string AliasName { get; }
-        esriFieldType Type { get; }
     }
 
     public interface IFields
     {
-        int FieldCount { get; }
-        IField get_Field(int Index);
         /// <summary>
         /// 字段序号 (不分大小写), 没有时返回 -1
         /// </summary>
@@ -108,24 +77,18 @@ namespace ESRI.ArcGIS.Geodatabase
         /// 条件: 空为全部; 支持 字段=值、字段&lt;&gt;值、字段 IS [NOT] NULL, 以 AND 连接; 值为 '文本' 或数字
         /// </summary>
         string WhereClause { get; set; }
-        string SubFields { get; set; }
     }
 
     public interface IFeatureClass
     {
         string AliasName { get; }
-        esriGeometryType ShapeType { get; }
-        string ShapeFieldName { get; }
-        string OIDFieldName { get; }
         IFields Fields { get; }
         int FindField(string Name);
         /// <summary>
         /// 新建要素 (立即得到 OID 和 GlobalID; 设置属性后需 Store)
         /// </summary>
         IFeature CreateFeature();
-        IFeature GetFeature(int ID);
         IFeatureCursor Search(IQueryFilter filter, bool Recycling);
-        int FeatureCount(IQueryFilter QueryFilter);
     }
 
     public interface IFeatureCursor
@@ -138,14 +101,11 @@ namespace ESRI.ArcGIS.Geodatabase
 
     public interface IFeature
     {
-        int OID { get; }
         IFields Fields { get; }
-        IFeatureClass Class { get; }
         /// <summary>
         /// 要素的几何 (要素对象持有的那个; 改动后需 Store)
         /// </summary>
         IGeometry Shape { get; set; }
-        IGeometry ShapeCopy { get; }
         object get_Value(int Index);
         void set_Value(int Index, object Value);
         /// <summary>
@@ -171,40 +131,33 @@ namespace ESRI.ArcGIS.Geodatabase
     #region 工作空间
     /// <summary>
     /// 内存工作空间 (代替 SDE 空间数据库)。
-    /// 编辑: 编辑操作中做的 CreateFeature/Store/Delete 记录撤销信息。UndoEditOperation 先撤销尚未结束的当前操作,
-    /// 再撤销已结束的操作; 已结束的操作只在 StartEditing 开始的编辑会话中保留 (没有编辑会话时, 结束的操作即为最终结果)。
+    /// 编辑: 编辑操作中做的 CreateFeature/Store/Delete 记录撤销信息。UndoEditOperation 撤销尚未结束的当前操作;
+    /// 没有编辑会话 (调用方不用 StartEditing), 结束的操作即为最终结果。
     /// </summary>
     public class InMemoryWorkspaceClass : IWorkspace, IFeatureWorkspace, IRasterWorkspaceEx, IWorkspaceEdit
     {
-        private string m_PathName;
         private List<InMemoryFeatureClass> m_FeatureClasses = new List<InMemoryFeatureClass>();
         private List<RasterDatasetClass> m_RasterDatasets = new List<RasterDatasetClass>();
-        private bool m_IsBeingEdited = false;
         private List<Action> m_CurOperation = null;
-        private Stack<List<Action>> m_UndoStack = new Stack<List<Action>>();
 
-        public InMemoryWorkspaceClass() : this("InMemory")
-        {
-        }
-
+        /// <summary>
+        /// pathName: 工作空间名称 (调用方传 "SDE"; 替身不使用)
+        /// </summary>
         public InMemoryWorkspaceClass(string pathName)
         {
-            m_PathName = pathName;
         }
-
-        public string PathName { get { return m_PathName; } }
-        public esriWorkspaceType Type { get { return esriWorkspaceType.esriRemoteDatabaseWorkspace; } }
 
         #region 建立数据 (替身附加)
         /// <summary>
         /// 新建要素类。字段依次为 OBJECTID、SHAPE、GlobalID, 然后是 fieldNames 所列字段;
         /// 字段可写作 "名称" (文本) 或 "名称:类型" (类型为 esriFieldType 去掉前缀, 如 "STATUS:Integer")。
+        /// shapeType 不保存 (调用方不读取)。
         /// </summary>
         public IFeatureClass CreateFeatureClass(string name, esriGeometryType shapeType, params string[] fieldNames)
         {
             if (string.IsNullOrEmpty(name)) throw new ArgumentNullException("name");
             if (FindFeatureClass(name) != null) throw new COMException("要素类已存在: " + name, unchecked((int)0x80040352));
-            InMemoryFeatureClass FeatClass = new InMemoryFeatureClass(this, name, shapeType, fieldNames ?? new string[0]);
+            InMemoryFeatureClass FeatClass = new InMemoryFeatureClass(this, name, fieldNames ?? new string[0]);
             m_FeatureClasses.Add(FeatClass);
             return FeatClass;
         }
@@ -219,18 +172,9 @@ namespace ESRI.ArcGIS.Geodatabase
             if (values == null) throw new ArgumentNullException("values");
             if (cellSize <= 0) throw new ArgumentOutOfRangeException("cellSize");
             if (FindRasterDataset(name) != null) throw new COMException("栅格数据集已存在: " + name, unchecked((int)0x80040352));
-            RasterDatasetClass Dataset = new RasterDatasetClass(this, name, xMin, yMax, cellSize, values);
+            RasterDatasetClass Dataset = new RasterDatasetClass(name, xMin, yMax, cellSize, values);
             m_RasterDatasets.Add(Dataset);
             return Dataset;
-        }
-
-        /// <summary>
-        /// 删除要素类或栅格数据集 (替身附加)
-        /// </summary>
-        public void DeleteDataset(string name)
-        {
-            m_FeatureClasses.RemoveAll(f => NamesMatch(f.Name, name));
-            m_RasterDatasets.RemoveAll(r => NamesMatch(r.Name, name));
         }
         #endregion
 
@@ -251,7 +195,7 @@ namespace ESRI.ArcGIS.Geodatabase
         /// <summary>
         /// 名称比较: 不分大小写; 有一方不带所有者前缀 (如 "SDE.") 时只比较表名
         /// </summary>
-        public static bool NamesMatch(string a, string b)
+        private static bool NamesMatch(string a, string b)
         {
             if (a == null || b == null) return false;
             if (string.Equals(a, b, StringComparison.OrdinalIgnoreCase)) return true;
@@ -279,28 +223,6 @@ namespace ESRI.ArcGIS.Geodatabase
         }
 
         #region IWorkspaceEdit
-        public void StartEditing(bool withUndoRedo)
-        {
-            m_IsBeingEdited = true;
-            m_UndoStack.Clear();
-        }
-
-        public void StopEditing(bool saveEdits)
-        {
-            if (m_CurOperation != null) StopEditOperation();
-            if (!saveEdits)
-            {
-                while (m_UndoStack.Count > 0) RunUndo(m_UndoStack.Pop());
-            }
-            m_UndoStack.Clear();
-            m_IsBeingEdited = false;
-        }
-
-        public bool IsBeingEdited()
-        {
-            return m_IsBeingEdited;
-        }
-
         /// <summary>
         /// 开始编辑操作 (已有未结束的操作时, 先按 StopEditOperation 结束它)
         /// </summary>
@@ -312,31 +234,19 @@ namespace ESRI.ArcGIS.Geodatabase
 
         public void StopEditOperation()
         {
-            if (m_CurOperation == null) return;
-            if (m_IsBeingEdited && m_CurOperation.Count > 0) m_UndoStack.Push(m_CurOperation);
             m_CurOperation = null;
         }
 
-        public void AbortEditOperation()
+        public void UndoEditOperation()
         {
             if (m_CurOperation == null) return;
             RunUndo(m_CurOperation);
             m_CurOperation = null;
         }
 
-        public void UndoEditOperation()
-        {
-            if (m_CurOperation != null)
-            {
-                AbortEditOperation();
-                return;
-            }
-            if (m_UndoStack.Count > 0) RunUndo(m_UndoStack.Pop());
-        }
-
         public void HasUndos(ref bool hasUndos)
         {
-            hasUndos = (m_CurOperation != null && m_CurOperation.Count > 0) || m_UndoStack.Count > 0;
+            hasUndos = m_CurOperation != null && m_CurOperation.Count > 0;
         }
 
         /// <summary>
@@ -356,35 +266,31 @@ namespace ESRI.ArcGIS.Geodatabase
     #endregion
 
     #region 字段
-    public class FieldClass : IField
+    public class FieldClass
     {
         private string m_Name;
-        private string m_AliasName;
         private esriFieldType m_Type;
 
         public FieldClass(string name, esriFieldType type)
         {
             m_Name = name;
-            m_AliasName = name;
             m_Type = type;
         }
 
         public string Name { get { return m_Name; } }
-        public string AliasName { get { return m_AliasName; } }
         public esriFieldType Type { get { return m_Type; } }
     }
 
     public class FieldsClass : IFields
     {
-        private List<IField> m_Fields = new List<IField>();
+        private List<FieldClass> m_Fields = new List<FieldClass>();
 
-        internal void AddField(IField field)
+        internal void AddField(FieldClass field)
         {
             m_Fields.Add(field);
         }
 
         public int FieldCount { get { return m_Fields.Count; } }
-        public IField get_Field(int Index) { return m_Fields[Index]; }
 
         public int FindField(string Name)
         {
@@ -397,10 +303,8 @@ namespace ESRI.ArcGIS.Geodatabase
     public class QueryFilterClass : IQueryFilter
     {
         private string m_WhereClause = string.Empty;
-        private string m_SubFields = "*";
 
         public string WhereClause { get { return m_WhereClause; } set { m_WhereClause = value ?? string.Empty; } }
-        public string SubFields { get { return m_SubFields; } set { m_SubFields = value; } }
     }
 
     /// <summary>
@@ -414,16 +318,14 @@ namespace ESRI.ArcGIS.Geodatabase
 
         private InMemoryWorkspaceClass m_Workspace;
         private string m_Name;
-        private esriGeometryType m_ShapeType;
         private FieldsClass m_Fields = new FieldsClass();
         private SortedDictionary<int, object[]> m_Rows = new SortedDictionary<int, object[]>();
         private int m_NextOID = 1;
 
-        internal InMemoryFeatureClass(InMemoryWorkspaceClass workspace, string name, esriGeometryType shapeType, string[] fieldNames)
+        internal InMemoryFeatureClass(InMemoryWorkspaceClass workspace, string name, string[] fieldNames)
         {
             m_Workspace = workspace;
             m_Name = name;
-            m_ShapeType = shapeType;
             m_Fields.AddField(new FieldClass(COIDFieldName, esriFieldType.esriFieldTypeOID));
             m_Fields.AddField(new FieldClass(CShapeFieldName, esriFieldType.esriFieldTypeGeometry));
             m_Fields.AddField(new FieldClass(CGlobalIDFieldName, esriFieldType.esriFieldTypeGlobalID));
@@ -444,7 +346,6 @@ namespace ESRI.ArcGIS.Geodatabase
 
         #region IDataset
         public string Name { get { return m_Name; } }
-        public IWorkspace Workspace { get { return m_Workspace; } }
         #endregion
 
         #region IFeatureClass
@@ -460,9 +361,6 @@ namespace ESRI.ArcGIS.Geodatabase
             }
         }
 
-        public esriGeometryType ShapeType { get { return m_ShapeType; } }
-        public string ShapeFieldName { get { return CShapeFieldName; } }
-        public string OIDFieldName { get { return COIDFieldName; } }
         public IFields Fields { get { return m_Fields; } }
         public int FindField(string Name) { return m_Fields.FindField(Name); }
 
@@ -477,13 +375,6 @@ namespace ESRI.ArcGIS.Geodatabase
             return new InMemoryFeature(this, OID, CopyValues(Values));
         }
 
-        public IFeature GetFeature(int ID)
-        {
-            object[] Values;
-            if (!m_Rows.TryGetValue(ID, out Values)) throw new COMException("要素不存在: OID=" + ID, unchecked((int)0x80040952));
-            return new InMemoryFeature(this, ID, CopyValues(Values));
-        }
-
         /// <summary>
         /// 查询: 游标取的是查询时符合条件的 OID, 每次 NextFeature 返回新的要素对象
         /// </summary>
@@ -494,15 +385,6 @@ namespace ESRI.ArcGIS.Geodatabase
             foreach (KeyValuePair<int, object[]> Row in m_Rows)
                 if (Conditions.TrueForAll(c => c.Matches(Row.Value))) OIDs.Add(Row.Key);
             return new InMemoryFeatureCursor(this, OIDs);
-        }
-
-        public int FeatureCount(IQueryFilter QueryFilter)
-        {
-            List<WhereCondition> Conditions = WhereCondition.Parse(QueryFilter == null ? null : QueryFilter.WhereClause, m_Fields);
-            int Count = 0;
-            foreach (object[] Values in m_Rows.Values)
-                if (Conditions.TrueForAll(c => c.Matches(Values))) Count++;
-            return Count;
         }
         #endregion
 
@@ -558,23 +440,12 @@ namespace ESRI.ArcGIS.Geodatabase
             m_Values = values;
         }
 
-        public int OID { get { return m_OID; } }
         public IFields Fields { get { return m_Class.Fields; } }
-        public IFeatureClass Class { get { return m_Class; } }
 
         public IGeometry Shape
         {
             get { return m_Values[1] as IGeometry; }
             set { m_Values[1] = value; }
-        }
-
-        public IGeometry ShapeCopy
-        {
-            get
-            {
-                IClone Shape = m_Values[1] as IClone;
-                return Shape == null ? null : (IGeometry)Shape.Clone();
-            }
         }
 
         public object get_Value(int Index)

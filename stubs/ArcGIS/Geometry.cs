@@ -20,32 +20,19 @@ namespace ESRI.ArcGIS.Geometry
     /// </summary>
     public enum esriGeometryType
     {
-        esriGeometryNull = 0,
         esriGeometryPoint = 1,
-        esriGeometryMultipoint = 2,
         esriGeometryPolyline = 3,
         esriGeometryPolygon = 4,
         esriGeometryEnvelope = 5,
-        esriGeometryPath = 6,
-        esriGeometryAny = 7,
-        esriGeometryRing = 11,
-        esriGeometryLine = 13,
         esriGeometryBag = 17
     }
 
     /// <summary>
-    /// 求线上最近点时曲线端点的延长方式
+    /// 求线上最近点时曲线端点的延长方式 (调用方只用不延长)
     /// </summary>
-    [Flags]
     public enum esriSegmentExtension
     {
-        esriNoExtension = 0,
-        esriExtendTangentAtFrom = 1,
-        esriExtendEmbeddedAtFrom = 2,
-        esriExtendTangentAtTo = 4,
-        esriExtendEmbeddedAtTo = 8,
-        esriExtendTangents = 5,
-        esriExtendEmbedded = 10
+        esriNoExtension = 0
     }
     #endregion
 
@@ -58,7 +45,6 @@ namespace ESRI.ArcGIS.Geometry
         /// </summary>
         IEnvelope Envelope { get; }
         bool IsEmpty { get; }
-        void SetEmpty();
     }
 
     public interface IPoint : IGeometry
@@ -66,17 +52,14 @@ namespace ESRI.ArcGIS.Geometry
         double X { get; set; }
         double Y { get; set; }
         void PutCoords(double X, double Y);
-        void QueryCoords(out double X, out double Y);
     }
 
     public interface IEnvelope : IGeometry
     {
-        double XMin { get; set; }
-        double YMin { get; set; }
-        double XMax { get; set; }
-        double YMax { get; set; }
-        double Width { get; }
-        double Height { get; }
+        double XMin { get; }
+        double YMin { get; }
+        double XMax { get; }
+        double YMax { get; }
         void PutCoords(double XMin, double YMin, double XMax, double YMax);
         void Union(IEnvelope inEnvelope);
         void Expand(double dx, double dy, bool asRatio);
@@ -93,7 +76,6 @@ namespace ESRI.ArcGIS.Geometry
         /// 终点 (读时返回副本; 写时线上不足两点则追加, 否则替换最后一个点)
         /// </summary>
         IPoint ToPoint { get; set; }
-        bool IsClosed { get; }
         void QueryPointAndDistance(esriSegmentExtension extension, IPoint inPoint, bool asRatio, IPoint outPoint,
             ref double distanceAlongCurve, ref double distanceFromCurve, ref bool bRightSide);
     }
@@ -101,7 +83,7 @@ namespace ESRI.ArcGIS.Geometry
     public interface IPolycurve : ICurve
     {
         /// <summary>
-        /// 在距起点 distance 处插入一个节点。createPart=false 时 newSegmentIndex 是新节点在其部分中的点序号
+        /// 在距起点 distance 处插入一个节点 (调用方只用 asRatio=false, createPart=false)。newSegmentIndex 是新节点在其部分中的点序号
         /// (即从新节点开始的线段序号); 该处已有节点或距离在线外时不插入, 报告该处 (或最近端点) 节点的序号。
         /// </summary>
         void SplitAtDistance(double distance, bool asRatio, bool createPart,
@@ -128,22 +110,23 @@ namespace ESRI.ArcGIS.Geometry
         /// </summary>
         IPoint get_Point(int i);
         /// <summary>
-        /// 加入点的副本; before/after 为点序号时插在其前/后, 为 Missing 时加在末尾
+        /// 加入点的副本, 加在末尾 (调用方 before/after 都传 Missing)
         /// </summary>
         void AddPoint(IPoint inPoint, ref object before, ref object after);
-        void UpdatePoint(int i, IPoint p);
     }
 
     public interface IGeometryCollection
     {
         int GeometryCount { get; }
         IGeometry get_Geometry(int index);
+        /// <summary>
+        /// 加在末尾 (调用方 before/after 都传 Missing)
+        /// </summary>
         void AddGeometry(IGeometry inGeometry, ref object before, ref object after);
     }
 
     public interface IEnumGeometry
     {
-        int Count { get; }
         IGeometry Next();
         void Reset();
     }
@@ -154,8 +137,6 @@ namespace ESRI.ArcGIS.Geometry
         /// 用枚举中全部几何的并集替换当前几何
         /// </summary>
         void ConstructUnion(IEnumGeometry geometries);
-        IGeometry Union(IGeometry other);
-        void Simplify();
     }
 
     public interface IRelationalOperator
@@ -203,11 +184,6 @@ namespace ESRI.ArcGIS.Geometry
             get { return double.IsNaN(m_X) || double.IsNaN(m_Y); }
         }
 
-        public void SetEmpty()
-        {
-            m_X = m_Y = double.NaN;
-        }
-
         public double X
         {
             get { return m_X; }
@@ -224,12 +200,6 @@ namespace ESRI.ArcGIS.Geometry
         {
             m_X = X;
             m_Y = Y;
-        }
-
-        public void QueryCoords(out double X, out double Y)
-        {
-            X = m_X;
-            Y = m_Y;
         }
 
         public IClone Clone()
@@ -264,15 +234,10 @@ namespace ESRI.ArcGIS.Geometry
             get { return double.IsNaN(m_XMin) || double.IsNaN(m_YMin) || double.IsNaN(m_XMax) || double.IsNaN(m_YMax); }
         }
 
-        public void SetEmpty()
-        {
-            m_XMin = m_YMin = m_XMax = m_YMax = double.NaN;
-        }
-
-        public double XMin { get { return m_XMin; } set { m_XMin = value; } }
-        public double YMin { get { return m_YMin; } set { m_YMin = value; } }
-        public double XMax { get { return m_XMax; } set { m_XMax = value; } }
-        public double YMax { get { return m_YMax; } set { m_YMax = value; } }
+        public double XMin { get { return m_XMin; } }
+        public double YMin { get { return m_YMin; } }
+        public double XMax { get { return m_XMax; } }
+        public double YMax { get { return m_YMax; } }
 
         public double Width
         {
@@ -391,11 +356,6 @@ namespace ESRI.ArcGIS.Geometry
         {
             get { return PointCount == 0; }
         }
-
-        public void SetEmpty()
-        {
-            m_Parts.Clear();
-        }
         #endregion
 
         #region IPointCollection
@@ -421,39 +381,8 @@ namespace ESRI.ArcGIS.Geometry
         {
             if (inPoint == null) throw new ArgumentNullException("inPoint");
             Coordinate c = new Coordinate(inPoint.X, inPoint.Y);
-            if (before is int)
-            {
-                InsertAt((int)before, c);
-            }
-            else if (after is int)
-            {
-                InsertAt((int)after + 1, c);
-            }
-            else
-            {
-                if (m_Parts.Count == 0) m_Parts.Add(new List<Coordinate>());
-                m_Parts[m_Parts.Count - 1].Add(c);
-            }
-        }
-
-        public void UpdatePoint(int i, IPoint p)
-        {
-            int PartIdx, PtIdx;
-            Locate(i, out PartIdx, out PtIdx);
-            m_Parts[PartIdx][PtIdx] = new Coordinate(p.X, p.Y);
-        }
-
-        private void InsertAt(int index, Coordinate c)
-        {
             if (m_Parts.Count == 0) m_Parts.Add(new List<Coordinate>());
-            if (index >= PointCount)
-            {
-                m_Parts[m_Parts.Count - 1].Add(c);
-                return;
-            }
-            int PartIdx, PtIdx;
-            Locate(index, out PartIdx, out PtIdx);
-            m_Parts[PartIdx].Insert(PtIdx, c);
+            m_Parts[m_Parts.Count - 1].Add(c);
         }
 
         private void Locate(int i, out int partIdx, out int ptIdx)
@@ -548,27 +477,14 @@ namespace ESRI.ArcGIS.Geometry
         /// </summary>
         private bool m_ToPointOnly = false;
 
-        public bool IsClosed
-        {
-            get
-            {
-                if (IsEmpty) return false;
-                foreach (List<Coordinate> Part in m_Parts)
-                    if (Part.Count > 0 && !Part[0].Equals2D(Part[Part.Count - 1])) return false;
-                return true;
-            }
-        }
-
         /// <summary>
-        /// 求线上离 inPoint 最近的点及其沿线距离、离线距离和是否在线的右侧
+        /// 求线上离 inPoint 最近的点及其沿线距离、离线距离和是否在线的右侧 (调用方只用 asRatio=false)
         /// </summary>
         public void QueryPointAndDistance(esriSegmentExtension extension, IPoint inPoint, bool asRatio, IPoint outPoint,
             ref double distanceAlongCurve, ref double distanceFromCurve, ref bool bRightSide)
         {
             if (IsEmpty || inPoint == null || inPoint.IsEmpty) throw new ArgumentException("空几何不能求最近点");
             Coordinate p = new Coordinate(inPoint.X, inPoint.Y);
-            bool ExtFrom = (extension & (esriSegmentExtension.esriExtendTangentAtFrom | esriSegmentExtension.esriExtendEmbeddedAtFrom)) != 0;
-            bool ExtTo = (extension & (esriSegmentExtension.esriExtendTangentAtTo | esriSegmentExtension.esriExtendEmbeddedAtTo)) != 0;
 
             List<LineSegment> Segments = GetSegments();
             double BestDist = double.MaxValue, BestAlong = 0, Walked = 0;
@@ -585,9 +501,7 @@ namespace ESRI.ArcGIS.Geometry
             {
                 LineSegment Seg = Segments[i];
                 double t = Seg.Length > 0 ? Seg.ProjectionFactor(p) : 0;
-                double tMin = (i == 0 && ExtFrom) ? double.NegativeInfinity : 0;
-                double tMax = (i == Segments.Count - 1 && ExtTo) ? double.PositiveInfinity : 1;
-                t = Math.Max(tMin, Math.Min(tMax, t));
+                t = Math.Max(0, Math.Min(1, t));
                 Coordinate Pt = Seg.PointAlong(t);
                 double Dist = Pt.Distance(p);
                 if (Dist < BestDist)
@@ -600,7 +514,7 @@ namespace ESRI.ArcGIS.Geometry
                 Walked += Seg.Length;
             }
             if (outPoint != null) outPoint.PutCoords(BestPt.X, BestPt.Y);
-            distanceAlongCurve = asRatio && Walked > 0 ? BestAlong / Walked : BestAlong;
+            distanceAlongCurve = BestAlong;
             distanceFromCurve = BestDist;
             bRightSide = BestSide < 0; // 顺时针方向即右侧
         }
@@ -614,10 +528,9 @@ namespace ESRI.ArcGIS.Geometry
             newPartIndex = 0;
             newSegmentIndex = 0;
             if (IsEmpty) return;
-            if (IsRing) createPart = false;
 
             double Total = Length;
-            double d = asRatio ? distance * Total : distance;
+            double d = distance;
             double Tol = 1e-9 * Math.Max(1.0, Total);
             double Walked = 0;
             for (int p = 0; p < m_Parts.Count; p++)
@@ -632,7 +545,6 @@ namespace ESRI.ArcGIS.Geometry
                         // 正好落在已有节点上 (或在起点之前)
                         newPartIndex = p;
                         newSegmentIndex = i;
-                        if (createPart && i > 0) SplitPart(p, i, out splitHappened, out newPartIndex, out newSegmentIndex);
                         return;
                     }
                     if (d < Walked + SegLen - Tol)
@@ -644,7 +556,6 @@ namespace ESRI.ArcGIS.Geometry
                         splitHappened = true;
                         newPartIndex = p;
                         newSegmentIndex = i + 1;
-                        if (createPart) SplitPart(p, i + 1, out splitHappened, out newPartIndex, out newSegmentIndex);
                         return;
                     }
                     Walked += SegLen;
@@ -659,20 +570,6 @@ namespace ESRI.ArcGIS.Geometry
             // 超出终点: 报告最后一个节点
             newPartIndex = m_Parts.Count - 1;
             newSegmentIndex = m_Parts[m_Parts.Count - 1].Count - 1;
-        }
-
-        /// <summary>
-        /// 在部分 p 的第 i 个节点处把该部分断成两部分 (该节点同属两部分)
-        /// </summary>
-        private void SplitPart(int p, int i, out bool splitHappened, out int newPartIndex, out int newSegmentIndex)
-        {
-            List<Coordinate> Part = m_Parts[p];
-            List<Coordinate> Tail = Part.GetRange(i, Part.Count - i);
-            Part.RemoveRange(i + 1, Part.Count - i - 1);
-            m_Parts.Insert(p + 1, Tail);
-            splitHappened = true;
-            newPartIndex = p + 1;
-            newSegmentIndex = 0;
         }
         #endregion
 
@@ -690,19 +587,6 @@ namespace ESRI.ArcGIS.Geometry
             }
             geometries.Reset();
             SetFromNts(Items.Count == 0 ? NtsUtil.Factory.CreateGeometryCollection() : UnaryUnionOp.Union(Items));
-        }
-
-        public IGeometry Union(IGeometry other)
-        {
-            PolycurveBase Result = CreateEmpty();
-            NtsGeometry n = NtsUtil.ToNts(other);
-            Result.SetFromNts(n == null || n.IsEmpty ? ToNts() : ToNts().Union(n));
-            return Result;
-        }
-
-        public void Simplify()
-        {
-            SetFromNts(ToNts());
         }
 
         public bool Contains(IGeometry other)
@@ -931,12 +815,6 @@ namespace ESRI.ArcGIS.Geometry
             get { return m_Items.Count == 0; }
         }
 
-        public void SetEmpty()
-        {
-            m_Items.Clear();
-            m_EnumIndex = 0;
-        }
-
         public int GeometryCount
         {
             get { return m_Items.Count; }
@@ -950,14 +828,7 @@ namespace ESRI.ArcGIS.Geometry
         public void AddGeometry(IGeometry inGeometry, ref object before, ref object after)
         {
             if (inGeometry == null) throw new ArgumentNullException("inGeometry");
-            if (before is int) m_Items.Insert((int)before, inGeometry);
-            else if (after is int) m_Items.Insert((int)after + 1, inGeometry);
-            else m_Items.Add(inGeometry);
-        }
-
-        int IEnumGeometry.Count
-        {
-            get { return m_Items.Count; }
+            m_Items.Add(inGeometry);
         }
 
         public IGeometry Next()

@@ -27,23 +27,10 @@ namespace ESRI.ArcGIS.esriSystem
     }
 
     /// <summary>
-    /// Blob 流
-    /// </summary>
-    public interface IBlobStream : IStream
-    {
-        /// <summary>
-        /// 流中数据的字节数
-        /// </summary>
-        int Size { get; }
-    }
-
-    /// <summary>
     /// 内存 Blob 流
     /// </summary>
-    public interface IMemoryBlobStream : IBlobStream
+    public interface IMemoryBlobStream : IStream
     {
-        void SaveToFile(string path);
-        void LoadFromFile(string path);
     }
 
     /// <summary>
@@ -79,24 +66,6 @@ namespace ESRI.ArcGIS.esriSystem
     public class MemoryBlobStreamClass : IMemoryBlobStream, IMemoryBlobStreamVariant
     {
         private MemoryStream m_Buffer = new MemoryStream();
-
-        /// <summary>
-        /// 流中数据的字节数
-        /// </summary>
-        public int Size
-        {
-            get { return (int)m_Buffer.Length; }
-        }
-
-        public void SaveToFile(string path)
-        {
-            File.WriteAllBytes(path, m_Buffer.ToArray());
-        }
-
-        public void LoadFromFile(string path)
-        {
-            ImportFromVariant(File.ReadAllBytes(path));
-        }
 
         public void ImportFromVariant(object data)
         {

@@ -34,13 +34,6 @@ namespace WeifenLuo.WinFormsUI.Docking
                 if (m_DockPanel != null) { m_DockPanel.UpdateTabText(this); }
             }
         }
-        /// <summary>
-        /// 所停靠的面板，未停靠时为 null
-        /// </summary>
-        public DockPanel DockPanel
-        {
-            get { return m_DockPanel; }
-        }
         #endregion
 
         #region 构造函数

@@ -18,32 +18,6 @@ namespace WeifenLuo.WinFormsUI.Docking
         private TabControl m_TabControl = null;
         // 停靠窗体与其选项卡页
         private Dictionary<DockContent, TabPage> m_ContentPages = new Dictionary<DockContent, TabPage>();
-        // 停靠窗体，按停靠顺序
-        private List<DockContent> m_Contents = new List<DockContent>();
-
-        /// <summary>
-        /// 已停靠的窗体
-        /// </summary>
-        public IList<DockContent> Contents
-        {
-            get { return m_Contents.AsReadOnly(); }
-        }
-        /// <summary>
-        /// 当前选中的停靠窗体，没有时为 null
-        /// </summary>
-        public DockContent ActiveContent
-        {
-            get
-            {
-                TabPage curPage = m_TabControl.SelectedTab;
-                if (curPage == null) { return null; }
-                foreach (KeyValuePair<DockContent, TabPage> item in m_ContentPages)
-                {
-                    if (item.Value == curPage) { return item.Key; }
-                }
-                return null;
-            }
-        }
         #endregion
 
         #region 构造函数
@@ -87,7 +61,6 @@ namespace WeifenLuo.WinFormsUI.Docking
             thePage.Controls.Add(content);
 
             m_ContentPages.Add(content, thePage);
-            m_Contents.Add(content);
             content.FormClosed += Content_FormClosed;
             content.Disposed += Content_Disposed;
 
@@ -108,7 +81,6 @@ namespace WeifenLuo.WinFormsUI.Docking
             content.FormClosed -= Content_FormClosed;
             content.Disposed -= Content_Disposed;
             m_ContentPages.Remove(content);
-            m_Contents.Remove(content);
 
             //先选中相邻的选项卡再移除（Mono 下移除选中页后，新的选中页不显示）
             int pageIdx = m_TabControl.TabPages.IndexOf(thePage);

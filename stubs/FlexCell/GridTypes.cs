@@ -174,30 +174,20 @@ namespace FlexCell
             }
         }
         /// <summary>
-        /// 锁定区域内所有单元格 (读取时: 全部锁定才为 true)
+        /// 锁定区域内所有单元格 (调用方只设置, 不读取)
         /// </summary>
         public bool Locked
         {
-            get
-            {
-                foreach (Cell cell in Cells()) { if (!cell.Locked) return false; }
-                return true;
-            }
             set
             {
                 foreach (Cell cell in Cells()) { cell.Locked = value; }
             }
         }
         /// <summary>
-        /// 区域背景色 (读取时取左上角单元格)
+        /// 区域背景色 (调用方只设置, 不读取)
         /// </summary>
         public Color BackColor
         {
-            get
-            {
-                foreach (Cell cell in Cells()) { return cell.BackColor; }
-                return Color.Empty;
-            }
             set
             {
                 foreach (Cell cell in Cells()) { cell.BackColor = value; }
@@ -239,7 +229,6 @@ namespace FlexCell
         private Grid m_Grid;
         private CellTypeEnum m_CellType = CellTypeEnum.TextBox;
         internal int Width;
-        internal ComboBox Combo = new ComboBox();
 
         internal Column(Grid grid, int width) { m_Grid = grid; Width = width; }
 
@@ -258,8 +247,7 @@ namespace FlexCell
     }
 
     /// <summary>
-    /// 下拉列表. Grid.ComboBox(0) 是正在打开的下拉列表 (在 ComboDropDown 事件中填写),
-    /// Grid.ComboBox(列号) 是该列固定的列表项
+    /// 下拉列表. Grid.ComboBox(0) 是正在打开的下拉列表 (在 ComboDropDown 事件中填写)
     /// </summary>
     public class ComboBox
     {

@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
+using IXVOTEC.MSRP.SystemConfig;
 using IXVOTEC.MSRP.ExcMetadataLib;
 using IXVOTEC.MSRP.MetadataLib;
 using Xunit;
@@ -37,6 +39,20 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
             DataSet FaceSet = WFMDBUtil.ExecSql("SELECT DugFaceID,DugFaceName FROM MSRP_DugFaceInfo WHERE IsFinish=1 ORDER BY DugFaceID", "Face");
             Assert.Equal(2, FaceSet.Tables["Face"].Rows.Count);
             Assert.Equal("1202回风巷", FaceSet.Tables["Face"].Rows[1]["DugFaceName"]);
+        }
+
+        [Fact]
+        public void RolledBackTransactionLeavesNoRowsAndSqlErrorsReachTheCaller()
+        {
+            using (SqlConnection SqlConn = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
+            {
+                SqlConn.Open();
+                SqlTransaction Tran = SqlConn.BeginTransaction();
+                new SqlCommand("INSERT INTO MSRP_DugTeamInfo(DugTeamName) VALUES('临时队')", SqlConn, Tran).ExecuteNonQuery();
+                Tran.Rollback();
+            }
+            Assert.Empty(WFMDBUtil.GetDugTeamIDNameList());
+            Assert.Throws<SqlException>(() => TestDB.Exec("SELECT NoSuchColumn FROM MSRP_DugTeamInfo"));
         }
 
         [Fact]

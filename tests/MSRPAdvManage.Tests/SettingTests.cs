@@ -80,8 +80,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
             Assert.Equal("掘进面类型='石门掘进' AND 状态='已掘完'", ChsFilter);
             Assert.Equal(EnFilter, frmFilterEditor.GetEnDisplayFilterString(ChsFilter, AllItems));
 
-            var Selected = frmFilterEditor.GetSelectFilterItemDict("掘进面类型='石门掘进' AND 状态='报废'", AllItems);
-            Assert.Equal("DugFaceType='石门掘进'", frmFilterEditor.GetEnDisplayFilterString(Selected, AllItems));
+            // 没有的取值不选；布尔型的取值按文字匹配
+            AllItems.Add(Key("是否校验", "IsCheck", typeof(bool)), new List<object> { true, false });
+            var Selected = frmFilterEditor.GetSelectFilterItemDict("掘进面类型='石门掘进' AND 状态='报废' AND 是否校验='True'", AllItems);
+            Assert.Equal("DugFaceType='石门掘进' AND IsCheck='True'", frmFilterEditor.GetEnDisplayFilterString(Selected, AllItems));
+            AllItems.Remove(Key("是否校验", "IsCheck", typeof(bool)));
 
             using (frmFilterEditor Editor = new frmFilterEditor(EnumFilterEditType.DugFaceInfo, ChsFilter, AllItems))
             {

@@ -98,7 +98,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                                 string strChsName = strKeyValues[0];
                                 string strValue = strKeyValues[1];
                                 List<object> items = AllFilterItemDict[AllFilterItemKey];
-                                if (items != null && items.Contains(strValue))
+                                if (items != null && items.ConvertAll(Item => Item.ToString()).Contains(strValue))
                                 {
                                     string strEnName = AllFilterItemKey.Value.Key;
                                     Type ColType = AllFilterItemKey.Value.Value;
