@@ -64,14 +64,6 @@ namespace IXVOTEC.MSRP.CommonLib
         private string m_LogFileName = "";
         // 写文件锁
         private readonly object m_WriteLock = new object();
-
-        /// <summary>
-        /// 日志文件全路径
-        /// </summary>
-        public string LogFileName
-        {
-            get { return m_LogFileName; }
-        }
         #endregion
 
         #region 构造函数
@@ -94,24 +86,10 @@ namespace IXVOTEC.MSRP.CommonLib
         {
             try
             {
-                string errText = (Err == null) ? "(null)" : Err.ToString();
-                LogEvent(errText);
-            }
-            catch (Exception)
-            { }
-        }
-        /// <summary>
-        /// 记录一条信息
-        /// </summary>
-        /// <param name="Message">信息</param>
-        public void LogEvent(string Message)
-        {
-            try
-            {
                 StringBuilder logText = new StringBuilder();
                 logText.Append(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 logText.Append("  ");
-                logText.AppendLine(Message);
+                logText.AppendLine((Err == null) ? "(null)" : Err.ToString());
                 lock (m_WriteLock)
                 {
                     File.AppendAllText(m_LogFileName, logText.ToString(), Encoding.UTF8);
