@@ -212,6 +212,7 @@ namespace SqlServerStandIn
                         }
                     }
                 }
+                Names = m_Names;                                // 同一脚本里后面的语句也认得这些名字
             }
 
             int Match(int open)
