@@ -36,9 +36,10 @@ namespace IXVOTEC.MSRP
             AdvMenu.DropDownItems.Add("回采日志查询", null, delegate { new frmQueryCoalLog().Show(m_MainDockPanel); });
             AdvMenu.DropDownItems.Add("工作面维护设置", null, delegate
             {
-                ICompSettingInfo CurSetting = WFMSettingInfo.GetSettingFromDB();
+                ICompSettingInfo CurSetting = WFMSettingInfo.GetSettingFromDB(m_CurUserInfo.UserLoginID);
                 CurSetting.UserLoginID = m_CurUserInfo.UserLoginID;
-                CurSetting.ShowSetting(this);
+                if (!CurSetting.ShowSetting(this))
+                    MessageBox.Show("保存工作面维护设置失败", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             });
             MainMenu.Items.Add(AdvMenu);
             this.Controls.Add(m_MainDockPanel);

@@ -179,13 +179,15 @@ namespace IXVOTEC.MSRP.ExcMetadataLib
             return new WFMFaceForecaseInfo();
         }
         /// <summary>
-        /// 插入新记录
+        /// 插入新记录，成功后读回新记录的RID
         /// </summary>
         public bool InsertData()
         {
-            return ExecCommand("INSERT INTO " + ZipClassName.GetLayerFullName(EnumLayerName.连队地质预测)
+            if (!ExecCommand("INSERT INTO " + ZipClassName.GetLayerFullName(EnumLayerName.连队地质预测)
                 + "(FaceCode,WorkDate,WorkClass,FaultStatus,GasStatus,CoalStatus,OtherStatus,CoalThick,LooseThick,RcdTime,RcdUserCode)"
-                + " VALUES(@FaceCode,@WorkDate,@WorkClass,@FaultStatus,@GasStatus,@CoalStatus,@OtherStatus,@CoalThick,@LooseThick,@RcdTime,@RcdUserCode)");
+                + " VALUES(@FaceCode,@WorkDate,@WorkClass,@FaultStatus,@GasStatus,@CoalStatus,@OtherStatus,@CoalThick,@LooseThick,@RcdTime,@RcdUserCode)")) return false;
+            m_RID = GetForecaseInfo(m_FaceCode, m_WorkDate.ToString(), m_WorkClass).RID;
+            return true;
         }
         /// <summary>
         /// 更新记录

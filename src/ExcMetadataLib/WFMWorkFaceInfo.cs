@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using ESRI.ArcGIS.Geometry;
 using IXVOTEC.MSRP.MetadataLib;
 using IXVOTEC.MSRP.SystemConfig;
+using IXVOTEC.MSRP.CommonLib;
 using IXVOTEC.MSRP.ZipName;
 
 namespace IXVOTEC.MSRP.ExcMetadataLib
@@ -71,8 +72,9 @@ namespace IXVOTEC.MSRP.ExcMetadataLib
                     AllFaceList[CurFace.WorkFaceCode] = CurFace;
                 }
             }
-            catch (Exception)
+            catch (Exception Err)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(Err);
             }
             return AllFaceList;
         }

@@ -24,10 +24,17 @@ namespace IXVOTEC.MSRP.MapCommonLib
         #region 符号的保存与读取
         /// <summary>
         /// 取符号对象的实际类型名称 (如 "SimpleLineSymbolClass"), 与 LoadSymbolFromBlod 配对使用。
+        /// 从渲染器或符号库得到的符号是 COM 包装对象, 其类型名不是符号类名, 所以按符号接口判断。
         /// </summary>
         public static string GetSymbolRealTypeNameByObject(ISymbol pSymbol)
         {
             if (pSymbol == null) return string.Empty;
+            if (pSymbol is ITextSymbol) return "TextSymbolClass";
+            if (pSymbol is ISimpleFillSymbol) return "SimpleFillSymbolClass";
+            if (pSymbol is ICartographicLineSymbol) return "CartographicLineSymbolClass";
+            if (pSymbol is ISimpleLineSymbol) return "SimpleLineSymbolClass";
+            if (pSymbol is IArrowMarkerSymbol) return "ArrowMarkerSymbolClass";
+            if (pSymbol is ISimpleMarkerSymbol) return "SimpleMarkerSymbolClass";
             return pSymbol.GetType().Name;
         }
 
@@ -413,7 +420,10 @@ namespace IXVOTEC.MSRP.MapCommonLib
             IRaster2 pRaster = pRasterLayer.Raster as IRaster2;
             if (pRaster == null) return 0;
 
-            object Value = pRaster.GetPixelValue(0, pRaster.ToPixelColumn(pPoint.X), pRaster.ToPixelRow(pPoint.Y));
+            int Column = pRaster.ToPixelColumn(pPoint.X), Row = pRaster.ToPixelRow(pPoint.Y);
+            IRasterProps pProps = (IRasterProps)pRaster;
+            if (Column < 0 || Row < 0 || Column >= pProps.Width || Row >= pProps.Height) return 0;
+            object Value = pRaster.GetPixelValue(0, Column, Row);
             if (Value == null || Value is DBNull) return 0;
             return Convert.ToDouble(Value);
         }

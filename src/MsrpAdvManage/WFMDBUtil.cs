@@ -91,8 +91,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         ///<param name="cboDugSuportType">列表框</param>
         public static void LoadSuportTypeToComboBox(ComboBox cboDugSuportType) {
             cboDugSuportType.Items.Clear();
-            cboDugSuportType.Items.Add("正在作业");
-            cboDugSuportType.Items.Add("已掘完");
+            cboDugSuportType.Items.Add("锚杆支护");
+            cboDugSuportType.Items.Add("锚网支护");
+            cboDugSuportType.Items.Add("锚索支护");
+            cboDugSuportType.Items.Add("架棚支护");
+            cboDugSuportType.Items.Add("砌碹支护");
             cboDugSuportType.SelectedIndex = 0;
         }
         /// <summary>
@@ -374,7 +377,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         /// <summary>
         /// 执行SQL语句
         /// </summary>
-        public static void ExecSqlCommand(string strSQL)
+        public static bool ExecSqlCommand(string strSQL)
         {
             string theConnectionString = MSRPBaseConfig.Instance.MSRPDBConnString;
             try {
@@ -386,9 +389,10 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         theCmd.ExecuteNonQuery();
                     }
                 }
-
+                return true;
             } catch   {
                 MessageBox.Show("执行SQL命令出错，请检查后再执行！" );
+                return false;
             }
 
         }
@@ -523,13 +527,16 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         if (UnFinishDugFaceCount == ReferDugFaceCount)
                         {
                             SelectClassIdx = SelectClassIdx + 1;
+                            if (SelectClassIdx > 3) SelectWorkDate = SelectWorkDate.AddDays(1);
                             SelectClassIdx = (SelectClassIdx - 1) % 3 + 1;
+                            SortedList<int, string> DugClassNameList = GetDugClassNameList();
+                            if (DugClassNameList.ContainsKey(SelectClassIdx)) SelectClassName = DugClassNameList[SelectClassIdx];
                         }
                     }
                     else
                     {
                         reader.Close();
-                        SelectClassCmdText = "SELECT TOP 1 DugClassName FROM " + theDugClassConnectionString + " ORDER BY Sequence DESC";
+                        SelectClassCmdText = "SELECT TOP 1 DugClassName FROM " + theDugClassConnectionString + " ORDER BY Sequence";
                         myComm.CommandText = SelectClassCmdText;
                         SelectClassName = myComm.ExecuteScalar().ToString();
                     }
@@ -600,7 +607,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     SqlDataReader reader = myComm.ExecuteReader();
                     while (reader.Read())
                     {
-                        DugClassNameList.Add(reader.GetInt32(0), reader.GetString(1));
+                        DugClassNameList[reader.GetInt32(0)] = reader.GetString(1);
                     }
                     reader.Close();
                     SqlConn.Close();

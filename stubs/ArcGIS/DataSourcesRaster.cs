@@ -23,6 +23,15 @@ namespace ESRI.ArcGIS.DataSourcesRaster
     }
 
     /// <summary>
+    /// 栅格的属性: 列数与行数
+    /// </summary>
+    public interface IRasterProps
+    {
+        int Width { get; }
+        int Height { get; }
+    }
+
+    /// <summary>
     /// 栅格数据集: 左上角 (XMin, YMax), 正方形像元, values[行, 列]
     /// </summary>
     public class RasterDatasetClass : IRasterDataset, IDataset
@@ -48,7 +57,7 @@ namespace ESRI.ArcGIS.DataSourcesRaster
         }
     }
 
-    public class RasterClass : IRaster, IRaster2
+    public class RasterClass : IRaster, IRaster2, IRasterProps
     {
         private RasterDatasetClass m_Dataset;
 
@@ -58,6 +67,8 @@ namespace ESRI.ArcGIS.DataSourcesRaster
         }
 
         public IRasterDataset RasterDataset { get { return m_Dataset; } }
+        public int Width { get { return m_Dataset.m_Values.GetLength(1); } }
+        public int Height { get { return m_Dataset.m_Values.GetLength(0); } }
 
         public int ToPixelColumn(double MapX)
         {

@@ -54,8 +54,7 @@ namespace ESRI.ArcGIS.Geodatabase
     {
         void StartEditOperation();
         void StopEditOperation();
-        void UndoEditOperation();
-        void HasUndos(ref bool hasUndos);
+        void AbortEditOperation();
     }
 
     public interface IDataset
@@ -131,7 +130,7 @@ namespace ESRI.ArcGIS.Geodatabase
     #region 工作空间
     /// <summary>
     /// 内存工作空间 (代替 SDE 空间数据库)。
-    /// 编辑: 编辑操作中做的 CreateFeature/Store/Delete 记录撤销信息。UndoEditOperation 撤销尚未结束的当前操作;
+    /// 编辑: 编辑操作中做的 CreateFeature/Store/Delete 记录撤销信息。AbortEditOperation 撤销并放弃尚未结束的当前操作;
     /// 没有编辑会话 (调用方不用 StartEditing), 结束的操作即为最终结果。
     /// </summary>
     public class InMemoryWorkspaceClass : IWorkspace, IFeatureWorkspace, IRasterWorkspaceEx, IWorkspaceEdit
@@ -237,16 +236,11 @@ namespace ESRI.ArcGIS.Geodatabase
             m_CurOperation = null;
         }
 
-        public void UndoEditOperation()
+        public void AbortEditOperation()
         {
             if (m_CurOperation == null) return;
             RunUndo(m_CurOperation);
             m_CurOperation = null;
-        }
-
-        public void HasUndos(ref bool hasUndos)
-        {
-            hasUndos = m_CurOperation != null && m_CurOperation.Count > 0;
         }
 
         /// <summary>

@@ -34,6 +34,10 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
             Assert.True(WFMDBUtil.CheckDugFaceIsFinished("D01"));
             Assert.False(WFMDBUtil.CheckDugFaceIsFinished("D02"));
             Assert.True(Math.Abs((WFMDBUtil.GetServerDateTime() - DateTime.Now).TotalMinutes) < 5);
+            System.Windows.Forms.ComboBox SupportTypes = new System.Windows.Forms.ComboBox();
+            WFMDBUtil.LoadSuportTypeToComboBox(SupportTypes);
+            Assert.Equal("锚杆支护", SupportTypes.SelectedItem);
+            Assert.Equal(-1, SupportTypes.Items.IndexOf("已掘完"));
 
             WFMDBUtil.ExecSqlCommand("UPDATE MSRP_DugFaceInfo SET IsFinish=1 WHERE DugFaceID='D02'");
             DataSet FaceSet = WFMDBUtil.ExecSql("SELECT DugFaceID,DugFaceName FROM MSRP_DugFaceInfo WHERE IsFinish=1 ORDER BY DugFaceID", "Face");
@@ -86,6 +90,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
             DugFaceLogDailyRptInfo RptInfo = new DugFaceLogDailyRptInfo();
             Assert.Equal(m_Day, RptInfo.SelectDate.Date);
             Assert.Equal(3, RptInfo.SelectClassIndex);
+            Assert.Equal("中班", RptInfo.SelectClassName);
             // 停掘的D02本月有进尺要报，D03没有
             Assert.Equal(new[] { "D01", "D02" }, RptInfo.AllDailyRptItemList.Keys);
             DugFaceLogDailyRptItemInfo Item = RptInfo.AllDailyRptItemList["D01"];
@@ -111,7 +116,10 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
             TestDB.AddDugFace("D02", "1202回风巷", TeamID);
             TestDB.AddDugLog("D01", m_Day, TestDB.DugClassID(TeamID, 3), 5);
             TestDB.AddDugLog("D02", m_Day, TestDB.DugClassID(TeamID, 3), 5);
-            Assert.Equal(1, new DugFaceLogDailyRptInfo().SelectClassIndex);
+            DugFaceLogDailyRptInfo RptInfo = new DugFaceLogDailyRptInfo();
+            Assert.Equal(1, RptInfo.SelectClassIndex);
+            Assert.Equal("夜班", RptInfo.SelectClassName);
+            Assert.Equal(m_Day.AddDays(1), RptInfo.SelectDate.Date);
 
             TestDB.AddDugFace("D03", "1203切眼", TeamID);
             Assert.Equal(3, new DugFaceLogDailyRptInfo().SelectClassIndex);
@@ -129,6 +137,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
             CoalFaceLogDailyRptInfo RptInfo = new CoalFaceLogDailyRptInfo();
             Assert.Equal(m_Day, RptInfo.SelectDate.Date);
             Assert.Equal(3, RptInfo.SelectClassIndex);
+            Assert.Equal("中班", RptInfo.SelectClassName);
             Assert.Equal(new[] { "C01" }, RptInfo.AllDailyRptItemList.Keys);
             CoalFaceLogDailyRptItemInfo Item = RptInfo.AllDailyRptItemList["C01"];
             Assert.Equal(new[] { 1, 2 }, Item.DayCoalInfoList.Keys);
@@ -140,6 +149,13 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
             Assert.Empty(Item.DayCoalInfoList);
             Assert.True(Item.HasNewLog);
             Assert.Equal("综采一队", CoalFaceDBUtil.GetCoalTeamIDNameList()[TeamID]);
+
+            // 最后一班也填完了：第二天的第一班
+            TestDB.AddCoalLog("C01", m_Day, TestDB.CoalClassID(TeamID, 3), 16, 18);
+            RptInfo = new CoalFaceLogDailyRptInfo();
+            Assert.Equal(m_Day.AddDays(1), RptInfo.SelectDate.Date);
+            Assert.Equal(1, RptInfo.SelectClassIndex);
+            Assert.Equal("夜班", RptInfo.SelectClassName);
         }
 
         [Fact]
@@ -177,11 +193,14 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
             Forecast.GasStatus = "瓦斯正常";
             Forecast.CoalThick = 2.5;
             Assert.True(Forecast.InsertData());
+            Forecast.OtherStatus = "正常";
+            Assert.True(Forecast.UpateData());
 
             Forecast = WFMFaceForecaseInfo.GetForecaseInfo("D01", WorkDate, "早班");
             Assert.NotEqual(-1, Forecast.RID);
             Assert.Equal("瓦斯正常", Forecast.GasStatus);
             Assert.Equal("", Forecast.FaultStatus);
+            Assert.Equal("正常", Forecast.OtherStatus);
             Assert.Empty(WFMFaceForecaseInfo.GetForecaseInfoList(WorkDate, "中班"));
             Forecast.FaultStatus = "断层";
             Assert.True(Forecast.UpateData());

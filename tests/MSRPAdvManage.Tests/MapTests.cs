@@ -128,9 +128,14 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
             TestDB.AddCoalFace("C01", "1301综采面", TeamID);
             TestDB.Exec("INSERT INTO MSRP_CoalTunInfo(CoalTunID,TunType,TunPoints) VALUES('C01_J',1,'0 0,100 0')");
             TestDB.Exec("INSERT INTO MSRP_CoalTunInfo(CoalTunID,TunType,TunPoints) VALUES('C01_F',2,'0 50,100 50')");
+            WFMAOUtil.DrawGraphic(m_Map, Pt(5, 5), null, 255, 0, 0, 8, 0, "旧图元");
+
+            // 还没有采煤日志：地图不变
+            WFMAOUtil.DisplayCoalFace(new WFMCoalFaceInfo("C01"), m_Map, new WFMSettingInfo());
+            Assert.Equal(1, m_Map.ElementCount);
+
             TestDB.AddCoalLog("C01", new DateTime(2026, 11, 19), TestDB.CoalClassID(TeamID, 1), 10, 10);
             TestDB.AddCoalLog("C01", new DateTime(2026, 11, 20), TestDB.CoalClassID(TeamID, 1), 30, 40);
-            WFMAOUtil.DrawGraphic(m_Map, Pt(5, 5), null, 255, 0, 0, 8, 0, "旧图元");
 
             WFMAOUtil.DisplayCoalFace(new WFMCoalFaceInfo("C01"), m_Map, new WFMSettingInfo());
 
@@ -205,9 +210,10 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
                 TeamID, Guid.NewGuid().ToString(), ConstructUID.ToString());
             string Msg;
 
-            // 地图里没有设计巷道图层：施工巷道的删除被撤销
-            Assert.True(WFMAOUtil.DeleteDugFaceInfo("D01", m_Map, out Msg));
-            Assert.DoesNotContain("更新设计巷道状态成功", Msg);
+            // 地图里没有设计巷道图层：施工巷道的删除被撤销，返回失败和出错信息
+            Assert.False(WFMAOUtil.DeleteDugFaceInfo("D01", m_Map, out Msg));
+            Assert.NotEqual("", Msg.Trim());
+            Assert.DoesNotContain("成功", Msg);
             Assert.Equal(1, FeatureCount(ConstructLayer));
         }
 
@@ -236,6 +242,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
             Assert.Equal(0, Convert.ToInt32(TestDB.Exec("SELECT COUNT(*) FROM MSRP_CoalLogInfo")));
             Assert.Equal(0, FeatureCount(FaceLayer));
             Assert.Equal(1, FeatureCount(GolfLayer));
+
+            // 图元已经不在了：返回失败和出错信息
+            TestDB.Exec("UPDATE MSRP_CoalFaceInfo SET ToCoalSeamCode='3',FaceUID=@p0 WHERE CoalFaceID='C02'", FaceUID.ToString());
+            Assert.False(WFMAOUtil.DeleteCoalFaceInfo("C02", m_Map, out Msg));
+            Assert.DoesNotContain("成功", Msg);
         }
     }
 }

@@ -24,8 +24,15 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
         [Fact]
         public void SettingsComeBackFromTheDatabaseAsSaved()
         {
-            WFMSettingInfo Setting = (WFMSettingInfo)WFMSettingInfo.GetSettingFromDB();
+            // 别的用户先保存了设置：读取的是当前用户自己的
+            WFMSettingInfo Other = new WFMSettingInfo();
+            Other.UserLoginID = "zhang";
+            Other.DugLogDisplayFilter = "IsCheck='False'";
+            Assert.True(Other.SaveToDB());
+
+            WFMSettingInfo Setting = (WFMSettingInfo)WFMSettingInfo.GetSettingFromDB("admin");
             Assert.True(Setting.IsUpdate);
+            Assert.Equal("", Setting.DugLogDisplayFilter);
             Assert.NotNull(Setting.DesignTunnelSymbol);
             Assert.True(Setting.IsSaveCoalLogFilter);
 
@@ -41,11 +48,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
             Assert.True(Setting.SaveToDB());
             Setting.DugLogDisplayFilter = "";
             Assert.True(Setting.SaveToDB());
-            Assert.Equal(1, Convert.ToInt32(TestDB.Exec("SELECT COUNT(*) FROM MSRP_UserSettingInfo")));
+            Assert.Equal(2, Convert.ToInt32(TestDB.Exec("SELECT COUNT(*) FROM MSRP_UserSettingInfo")));
             Setting.DugLogDisplayFilter = "IsCheck='True'";
             Assert.True(Setting.SaveToDB());
 
-            WFMSettingInfo Loaded = (WFMSettingInfo)WFMSettingInfo.GetSettingFromDB();
+            WFMSettingInfo Loaded = (WFMSettingInfo)WFMSettingInfo.GetSettingFromDB("admin");
             Assert.False(Loaded.IsUpdate);
             ILineSymbol LoadedLine = Loaded.DesignTunnelSymbol;
             Assert.Equal(3.5, LoadedLine.Width);
@@ -85,6 +92,20 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
             var Selected = frmFilterEditor.GetSelectFilterItemDict("掘进面类型='石门掘进' AND 状态='报废' AND 是否校验='True'", AllItems);
             Assert.Equal("DugFaceType='石门掘进' AND IsCheck='True'", frmFilterEditor.GetEnDisplayFilterString(Selected, AllItems));
             AllItems.Remove(Key("是否校验", "IsCheck", typeof(bool)));
+
+            // 日期项的取值中间有空格
+            AllItems.Add(Key("开掘日期", "DugDate", typeof(DateTime)), new List<object> { "1999-12-31 23:59:59" });
+            Selected = frmFilterEditor.GetSelectFilterItemDict("开掘日期='2026-11-20 08:30:00' AND 状态='已掘完'", AllItems);
+            Assert.Equal("DugDate='2026-11-20 08:30:00' AND Status='已掘完'", frmFilterEditor.GetEnDisplayFilterString(Selected, AllItems));
+            AllItems.Remove(Key("开掘日期", "DugDate", typeof(DateTime)));
+
+            // 一个名称是另一个名称的一部分
+            AllItems.Add(Key("掘进状态", "DugStatus", typeof(int)), new List<object> { 0, 1 });
+            Assert.Equal("掘进状态='1' AND 状态='已掘完'", frmFilterEditor.GetChsDisplayFilterString("DugStatus='1' AND Status='已掘完'", AllItems));
+            Assert.Equal("DugStatus='1' AND Status='已掘完'", frmFilterEditor.GetEnDisplayFilterString("掘进状态='1' AND 状态='已掘完'", AllItems));
+            Selected = frmFilterEditor.GetSelectFilterItemDict("掘进状态='1' AND 状态='已掘完'", AllItems);
+            Assert.Equal("DugStatus='1' AND Status='已掘完'", frmFilterEditor.GetEnDisplayFilterString(Selected, AllItems));
+            AllItems.Remove(Key("掘进状态", "DugStatus", typeof(int)));
 
             using (frmFilterEditor Editor = new frmFilterEditor(EnumFilterEditType.DugFaceInfo, ChsFilter, AllItems))
             {

@@ -99,6 +99,38 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
         }
 
         [Fact]
+        public void DugSheetStaysOpenAndTellsWhenSavingOnExitFails()
+        {
+            using (frmDugDailySheet Sheet = new frmDugDailySheet(new UserBaseInfo("admin")))
+            {
+                Sheet.Show();
+                FlexCell.Grid Grid = TestUI.Field<FlexCell.Grid>(Sheet, "InputGrid");
+                Change(Grid, Sheet, 5, 4, "4");
+                // 别人已经删除了这条日志，修改失败
+                TestDB.Exec("DELETE FROM MSRP_DugLogInfo");
+                Assert.Equal(new[] { "掘进施工进尺已经修改，是否保存?", "修改\"1201运输巷\"夜班的施工日志失败" },
+                    TestUI.AnswerDialogs(() => TestUI.Click(Sheet, "tsbExit_Click"), DialogResult.Yes));
+                Assert.True(Sheet.Visible);
+                Assert.Equal("4", Grid.Cell(5, 4).Text);
+            }
+        }
+
+        [Fact]
+        public void DugSheetAddsRowsWhenTeamsWithoutFacesOverflowTheTemplate()
+        {
+            // 两个工作面加九个没有工作面的队，比模板的十个空行多一行
+            for (int i = 2; i <= 10; i++) TestDB.AddDugTeam("掘进" + i.ToString("00") + "队");
+            using (frmDugDailySheet Sheet = new frmDugDailySheet(new UserBaseInfo("admin")))
+            {
+                Sheet.Show();
+                FlexCell.Grid Grid = TestUI.Field<FlexCell.Grid>(Sheet, "InputGrid");
+                Assert.Equal(18, Grid.Rows);
+                Assert.Equal("合计", Grid.Cell(Grid.Rows - 2, 1).Text);
+                Assert.Equal("管理员", Grid.Cell(Grid.Rows - 1, 2).Text);
+            }
+        }
+
+        [Fact]
         public void DugSheetExportsExcelAndPdf()
         {
             using (frmDugDailySheet Sheet = new frmDugDailySheet(new UserBaseInfo("admin")))
@@ -138,6 +170,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
                 TestUI.Click(Sheet, "tsbRefresh_Click");
                 Assert.Equal("煤层增厚", Grid.Cell(5, 2).Text);
                 Assert.Equal("2.5", Grid.Cell(5, 5).Text);
+
+                // 只清除煤厚
+                Grid.Cell(5, 5).Text = "";
+                TestUI.AnswerDialogs(() => TestUI.Click(Sheet, "tsbSave_Click"), DialogResult.OK);
+                Assert.Equal(0.0, Convert.ToDouble(TestDB.Exec("SELECT CoalThick FROM MSRP_FaceForecaseInfo")));
 
                 Grid.Cell(5, 2).Text = "";
                 Grid.Cell(5, 5).Text = "";

@@ -182,8 +182,10 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         {
                             ISimpleFillSymbol sfs = new SimpleFillSymbolClass();
                             sfs.Color = Gcolor;
-                            sfs.Outline.Width = symbolSize;
-                            sfs.Outline.Color = Gcolor;
+                            ILineSymbol pOutline = sfs.Outline;
+                            pOutline.Width = symbolSize;
+                            pOutline.Color = Gcolor;
+                            sfs.Outline = pOutline;
                             sfs.Style = (esriSimpleFillStyle)symbolStyle;
                             pS = (ISymbol)sfs;
                         }
@@ -473,7 +475,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 SqlCommand pSqlCmd = new SqlCommand(SQLStr, pConn);
                 pSqlCmd.Parameters.AddWithValue("@CoalFaceID", (object)pCoalFaceInfo.WorkFaceCode ?? string.Empty);
                 SqlDataReader pRd = pSqlCmd.ExecuteReader();
-                if (pRd.Read())
+                if (pRd.Read() && !pRd.IsDBNull(0))
                 {
                     int CoalLogID = pRd.GetInt32(0);
                     WFMCoalLogInfo pCoalLogInfo = new WFMCoalLogInfo(CoalLogID);
@@ -636,14 +638,9 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     }
                     catch (System.Exception ex)
                     {
-                        bool bHasUndo = false;
-                        pWorkspaceEdit.HasUndos(ref bHasUndo);
-                        while (bHasUndo == true)
-                        {
-                            pWorkspaceEdit.UndoEditOperation();
-                            pWorkspaceEdit.HasUndos(ref bHasUndo);
-                        }
+                        pWorkspaceEdit.AbortEditOperation();
                         strCurMsg += "\n" + ex.Message;
+                        throw;
                     }
                 }
                 else throw new System.Exception("删除掘进面相关信息失败");
@@ -748,14 +745,9 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
 
                     catch (System.Exception ex)
                     {
-                        bool bHasUndo = false;
-                        pWorkspaceEdit.HasUndos(ref bHasUndo);
-                        while (bHasUndo == true)
-                        {
-                            pWorkspaceEdit.UndoEditOperation();
-                            pWorkspaceEdit.HasUndos(ref bHasUndo);
-                        }
+                        pWorkspaceEdit.AbortEditOperation();
                         strCurMsg += "\n" + ex.Message;
+                        throw;
                     }
                 }
                 else throw new System.Exception("删除采煤面相关信息失败");

@@ -88,6 +88,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             }
             catch (Exception objEx)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(objEx);
             }
         }
         /// <summary>
@@ -123,6 +124,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             }
             catch (System.Exception objEx)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(objEx);
                 return false;
             }
         }
@@ -146,11 +148,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     strSqlCondition += "  AND C.DugTeamID=" + m_ArrDugTeamID[cboDugTeam.SelectedIndex].ToString();
                 if (chkDugDateFrom.Checked )               
                 {
-                    strSqlCondition += " AND A.DugDate>= '" + dtpDugDateFrom.Value.ToShortDateString() + "'";
+                    strSqlCondition += " AND A.DugDate>= '" + dtpDugDateFrom.Value.ToString("yyyyMMdd") + "'";
                 }
                 if (chkDugDateTo.Checked)
                 {
-                    strSqlCondition += " AND A.DugDate<='" + dtpDugDateTo.Value.ToShortDateString() + "'";
+                    strSqlCondition += " AND A.DugDate<='" + dtpDugDateTo.Value.ToString("yyyyMMdd") + "'";
                 }
                 if (chkDugTaskType.Checked)
                     strSqlCondition += " AND A.CurTaskType=" + m_ArrDugTaskType[cboDugTaskType.SelectedIndex].ToString();
@@ -163,9 +165,9 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 }
                 LoadDugLogToDataGridView(strSqlCondition);
             }
-            catch
+            catch (Exception objEx)
             {
-
+                MessageBox.Show(objEx.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         /// <summary>
@@ -229,6 +231,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             }
             catch (System.Exception objEx)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(objEx);
             }
         }
         /// <summary>

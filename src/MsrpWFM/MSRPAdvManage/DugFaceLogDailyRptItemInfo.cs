@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using IXVOTEC.MSRP.ZipName;
 using IXVOTEC.MSRP.SystemConfig;
+using IXVOTEC.MSRP.CommonLib;
 
 namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
 {
@@ -56,8 +57,9 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 }
                 return DugClassID;
             }
-            catch (Exception)
+            catch (Exception Err)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(Err);
                 return DugClassID;
             }
         }
@@ -123,8 +125,9 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     cnn.Close ();
                 }
             }
-            catch (Exception)
+            catch (Exception Err)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(Err);
             }           
         }
         /// <summary>

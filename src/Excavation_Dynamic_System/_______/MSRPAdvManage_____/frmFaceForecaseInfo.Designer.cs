@@ -494,6 +494,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         {
             try
             {
+                //先清除单元格中记录的原值，没有保存信息的单元格原值为空
+                for (int nRow = C_START_FILLDATA_ROW; nRow < gridForecastInfo.Rows; nRow++)
+                    for (int nCol = m_FieldsPosition.PosFaultStatus.Column; nCol <= m_FieldsPosition.PosOtherStatus.Column; nCol++)
+                        if (gridForecastInfo.Cell(nRow, nCol) != null) gridForecastInfo.Cell(nRow, nCol).Tag = "";
+
                 m_ForecastInfoList = WFMFaceForecaseInfo.GetForecaseInfoList(m_CurWorkDate.ToString(), m_CurWorkClass);
 
                 if (m_ForecastInfoList != null && m_ForecastInfoList.Count != 0)
@@ -581,8 +586,9 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 if (cell1 != null)
                     cell1.SetFocus();
             }
-            catch(Exception)
+            catch(Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
         /// <summary>
@@ -591,6 +597,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         private void ModifyForecastInfo()
         {
             bool flag = false;//用来标识是否有修改数据
+            bool errFlag = false;//用来标识是否有保存失败的数据
             for (int nRow = C_START_FILLDATA_ROW; nRow < gridForecastInfo.Rows; nRow++)
             {
    
@@ -612,7 +619,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 if ((faultStatus == "" && gasStatus == "" && coalStatus == "" && coalThick <= 0 && looseThick <= 0) && otherStatus == "")
                 {//如果没有输入
                     if(ForecastInfo.RID != -1)
-                        flag = ForecastInfo.DeleteData();//如果原来已有信息，则删除
+                        if (ForecastInfo.DeleteData()) flag = true; else errFlag = true;//如果原来已有信息，则删除
                 }
                 else
                 {
@@ -644,12 +651,12 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                                 hasModifyFlag = true;
                                 ForecastInfo.GasStatus = gasStatus;
                             }
-                            if (coalThick > 0 && coalThick != ForecastInfo.CoalThick)
+                            if (coalThick != ForecastInfo.CoalThick)
                             {
                                 hasModifyFlag = true;
                                 ForecastInfo.CoalThick = coalThick;
                             }
-                            if (looseThick > 0 && looseThick != ForecastInfo.LooseThick)
+                            if (looseThick != ForecastInfo.LooseThick)
                             {
                                 hasModifyFlag = true;
                                 ForecastInfo.LooseThick = looseThick;
@@ -660,7 +667,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                                 ForecastInfo.OtherStatus = otherStatus;
                             }
                             if (hasModifyFlag)
-                                flag = ForecastInfo.UpateData();//更改数据
+                                if (ForecastInfo.UpateData()) flag = true; else errFlag = true;//更改数据
                         }
                         else
                         {
@@ -684,13 +691,15 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                                 if (otherStatus != "")
                                     ForecastInfo.OtherStatus = otherStatus;
 
-                                flag = ForecastInfo.InsertData();//提交数据
+                                if (ForecastInfo.InsertData()) flag = true; else errFlag = true;//提交数据
                             }
                         }
                     }
                 }
             }
-            if (flag)
+            if (errFlag)
+                MessageBox.Show("抱歉，部分数据保存失败。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            else if (flag)
                 MessageBox.Show("恭喜，数据保存成功。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
         /// <summary>
@@ -715,15 +724,17 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         /// </summary>
         private void tsbOpenSheet_Click(object sender, EventArgs e)
         {
-            frmSelectForecastInfo form = new frmSelectForecastInfo();
-            form.ShowDialog();
-            if (form.DialogResult == DialogResult.OK)
+            using (frmSelectForecastInfo form = new frmSelectForecastInfo())
             {
-                m_CurWorkDate = form.SelectWorkDate;
-                m_CurWorkClass = GetWorkClassName(form.SelectWorkClass);
-                ClearCellText();
-                LoadClassAndDate();
-                LoadForecastInfo();
+                form.ShowDialog();
+                if (form.DialogResult == DialogResult.OK)
+                {
+                    m_CurWorkDate = form.SelectWorkDate;
+                    m_CurWorkClass = GetWorkClassName(form.SelectWorkClass);
+                    ClearCellText();
+                    LoadClassAndDate();
+                    LoadForecastInfo();
+                }
             }
         }
         /// <summary>
@@ -764,9 +775,9 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             {
                 gridForecastInfo.Print();
             }
-            catch
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
         }
         /// <summary>
@@ -916,6 +927,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             int CoalStatusCol = m_FieldsPosition.PosCoalStatus.Column;
             if(e.Col == FaultStatusCol || e.Col == GasStatusCol || e.Col == CoalStatusCol)
             {//如果是地质构造列或瓦斯状况或煤层状况，则设定下拉选项为：煤层增厚，煤层脱落，顶板破坏，其它
+                gridForecastInfo.ComboBox(0).Items.Clear();
                 gridForecastInfo.ComboBox(0).Items.Add("煤层增厚");
                 gridForecastInfo.ComboBox(0).Items.Add("煤层脱落");
                 gridForecastInfo.ComboBox(0).Items.Add("顶板破坏");

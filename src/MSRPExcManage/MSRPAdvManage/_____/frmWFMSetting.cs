@@ -132,6 +132,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             }
             catch (Exception Err)
             {
+                this.ResumeLayout();
                 EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(Err);
                 return false;
             }
@@ -254,8 +255,9 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 m_CoalFaceInfoAllFilterItemDict.Add(ChsFieldEnFieldTypePair, FilterItemList);
                 return true;
             }
-            catch
+            catch (Exception Err)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(Err);
                 return false;
             }
         }
@@ -318,10 +320,12 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         private string EditDisplayFilter(EnumFilterEditType FilterEditType, TextBox txtDisplayFilter, string OldEnDisplayFilter,
             Dictionary<KeyValuePair<string, KeyValuePair<string, Type>>, List<object>> AllFilterItemDict)
         {
-            frmFilterEditor frm = new frmFilterEditor(FilterEditType, txtDisplayFilter.Text, AllFilterItemDict);
-            if (frm.ShowDialog(this) != DialogResult.OK) return OldEnDisplayFilter;
-            txtDisplayFilter.Text = frm.NewChsDisplayFilter;
-            return frm.NewEnDisplayFilter;
+            using (frmFilterEditor frm = new frmFilterEditor(FilterEditType, txtDisplayFilter.Text, AllFilterItemDict))
+            {
+                if (frm.ShowDialog(this) != DialogResult.OK) return OldEnDisplayFilter;
+                txtDisplayFilter.Text = frm.NewChsDisplayFilter;
+                return frm.NewEnDisplayFilter;
+            }
         }
         private void txtDugFaceDisplayFilter_Click(object sender, EventArgs e)
         {

@@ -129,7 +129,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
 
         /// </summary>
 
-        public static ICompSettingInfo GetSettingFromDB()
+        public static ICompSettingInfo GetSettingFromDB(string UserLoginID)
 
         {           
 
@@ -147,9 +147,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
 
                     //读取设置信息
 
-                    string strSQL = "SELECT " + "WFMSetting" + " FROM " + strTable;
+                    string strSQL = "SELECT " + "WFMSetting" + " FROM " + strTable + " WHERE LoginID=@LoginID";
 
                     SqlCommand cmd = new SqlCommand(strSQL, conn);
+
+                    cmd.Parameters.AddWithValue("@LoginID", (object)UserLoginID ?? "");
 
                     conn.Open();
 
@@ -231,7 +233,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             if (frm.ShowDialog(ParentForm) == DialogResult.OK)
             {
                 m_IsUpdate = true;
-                SaveToDB();
+                return SaveToDB();
             }
             return true;
         }       /// <summary>
@@ -243,7 +245,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             if (frm.ShowDialog() == DialogResult.OK)
             {
                 m_IsUpdate = true;
-                SaveToDB();
+                return SaveToDB();
             }
             return true;
         }
@@ -610,7 +612,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 

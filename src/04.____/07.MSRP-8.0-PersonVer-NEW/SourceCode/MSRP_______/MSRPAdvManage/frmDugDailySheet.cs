@@ -68,12 +68,14 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 DateTime tmDay = WFMDBUtil.GetServerDateTime();
                 if (m_CurDailyRptInfo != null) { tmDay = m_CurDailyRptInfo.SelectDate; }
 
-                frmDateSelector theDateSelector = new frmDateSelector(tmDay);
-                if (theDateSelector.ShowDialog() != DialogResult.OK) { return; }
+                using (frmDateSelector theDateSelector = new frmDateSelector(tmDay))
+                {
+                    if (theDateSelector.ShowDialog() != DialogResult.OK) { return; }
 
-                m_IsSave = false;
-                m_IsLoadFinish = false;
-                LoadDugLogSheetInfo(theDateSelector.SelectDate);
+                    m_IsSave = false;
+                    m_IsLoadFinish = false;
+                    LoadDugLogSheetInfo(theDateSelector.SelectDate);
+                }
 
                 m_IsLoadFinish = true;
             }
@@ -161,8 +163,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
 
                 ProcessGridPrintCtrl(curSheetIdx, false);
             }
-            catch (Exception)
-            { }
+            catch (Exception Err)
+            {
+                ProcessGridPrintCtrl(0, false);
+                MessageBox.Show(Err.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
         //---------------------------------------------------------------------
         /// <summary>
@@ -181,8 +186,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
 
                 if (tmpResult == DialogResult.Yes)
                 {
-                    SaveAndUploadDugLog();
-                    this.Close();
+                    if (SaveAndUploadDugLog()) this.Close();
                 }
                 else if (tmpResult == DialogResult.No)
                 {
@@ -383,8 +387,9 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
 
                 return true;
             }
-            catch (Exception)
+            catch (Exception Err)
             {
+                MessageBox.Show(Err.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
         }
@@ -411,7 +416,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 int sheetBlankRowCount = InputGrid.Rows - C_FILL_DATA_ROWIDX - 2;
 
                 // 如果实际工作面比表格原有空行要少就删除多余的预留行，工作面比预留行要多则补充
-                if (m_CurDailyRptInfo.AllDailyRptItemList.Count < sheetBlankRowCount)
+                if (m_CurDailyRptInfo.AllDailyRptItemList.Count + teamBlankCount < sheetBlankRowCount)
                 {
                     int delBlanCount = sheetBlankRowCount - m_CurDailyRptInfo.AllDailyRptItemList.Count - teamBlankCount;
                     int delStartRow = C_FILL_DATA_ROWIDX + m_CurDailyRptInfo.AllDailyRptItemList.Count + teamBlankCount;
@@ -422,7 +427,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 }
                 else
                 {
-                    if (m_CurDailyRptInfo.AllDailyRptItemList.Count >= sheetBlankRowCount)
+                    if (m_CurDailyRptInfo.AllDailyRptItemList.Count + teamBlankCount >= sheetBlankRowCount)
                     {
                         int newAddLine = m_CurDailyRptInfo.AllDailyRptItemList.Count + teamBlankCount - sheetBlankRowCount;
                         if (newAddLine > 0) InputGrid.InsertRow(InputGrid.Rows - 2, newAddLine);
@@ -1107,8 +1112,9 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
 
                 return true;
             }
-            catch (Exception)
+            catch (Exception Err)
             {
+                MessageBox.Show(Err.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
         }

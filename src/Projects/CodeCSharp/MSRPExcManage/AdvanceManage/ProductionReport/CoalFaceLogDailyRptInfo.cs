@@ -9,6 +9,7 @@ using IXVOTEC.MSRP.ExcMetadataLib;
 using IXVOTEC.MSRP.ZipName;
 using IXVOTEC.MSRP.MSRPExcManage;
 using IXVOTEC.MSRP.SystemConfig;
+using IXVOTEC.MSRP.CommonLib;
 
 namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
 {
@@ -137,14 +138,17 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         if (TeamCount == ClassCount)
                         {
                             SelectClassIdx = SelectClassIdx + 1;
+                            if (SelectClassIdx > 3) SelectWorkDate = SelectWorkDate.AddDays(1);
                             SelectClassIdx = (SelectClassIdx - 1) % 3 + 1;
+                            SortedList<int, string> CoalClassNameList = GetCoalClassNameList();
+                            if (CoalClassNameList.ContainsKey(SelectClassIdx)) SelectClassName = CoalClassNameList[SelectClassIdx];
                         }
                     }
                     else
                     {
                         //如果根本没有记录，则获得默认的班次名称作为返回值
                         SQLDR.Close();
-                        SQLCmdTxt = "SELECT TOP 1 CoalClassName FROM " + CoalClassTypeTabName + " ORDER BY Sequence DESC";
+                        SQLCmdTxt = "SELECT TOP 1 CoalClassName FROM " + CoalClassTypeTabName + " ORDER BY Sequence";
                         CurSQLCmd.CommandText = SQLCmdTxt;
                         SelectClassName = CurSQLCmd.ExecuteScalar().ToString();
                     }
@@ -202,7 +206,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     while (SQLDR.Read() == true)
                     {
                         int CoalClassIdx = SQLDR.GetInt32(0);
-                        CoalClassNameList.Add(CoalClassIdx, SQLDR.GetString(1));
+                        CoalClassNameList[CoalClassIdx] = SQLDR.GetString(1);
                     }
                     SQLDR.Close();
                     CurConnection.Close();
@@ -397,6 +401,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             }
             catch (System.Exception error)
             {
+                EventLoggerFactory.GetLoggerFactory().FirstEventLogger.LogEvent(error);
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
@@ -83,7 +84,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             try
             {
                 Dictionary<KeyValuePair<string, KeyValuePair<string, Type>>, object> SelectFilterItemDict = new Dictionary<KeyValuePair<string, KeyValuePair<string, Type>>, object>();
-                string[] strFilters = DisplayFilterString.Split(' ');
+                string[] strFilters = DisplayFilterString.Split(new string[] { " AND " }, StringSplitOptions.None);
                 foreach (string strFilter in strFilters)
                 {
                     string[] strKeyValues = strFilter.Split('=');
@@ -98,7 +99,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                                 string strChsName = strKeyValues[0];
                                 string strValue = strKeyValues[1];
                                 List<object> items = AllFilterItemDict[AllFilterItemKey];
-                                if (items != null && items.ConvertAll(Item => Item.ToString()).Contains(strValue))
+                                if (items != null && (AllFilterItemKey.Value.Value == typeof(DateTime) || items.ConvertAll(Item => Item.ToString()).Contains(strValue)))
                                 {
                                     string strEnName = AllFilterItemKey.Value.Key;
                                     Type ColType = AllFilterItemKey.Value.Value;
@@ -169,7 +170,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 {
                     string strChsKey = key.Key;
                     string strEnKey = key.Value.Key;
-                    if (strChsFilter.Contains(strEnKey)) strChsFilter = strChsFilter.Replace(strEnKey, strChsKey);
+                    if (strChsFilter.Contains(strEnKey)) strChsFilter = Regex.Replace(strChsFilter, "(^| AND )" + Regex.Escape(strEnKey) + "=", "${1}" + strChsKey + "=");
                 }
                 return strChsFilter;
             }
@@ -193,7 +194,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 {
                     string strChsKey = key.Key;
                     string strEnKey = key.Value.Key;
-                    if (strChsFilter.Contains(strChsKey)) strChsFilter = strChsFilter.Replace(strChsKey, strEnKey);
+                    if (strChsFilter.Contains(strChsKey)) strChsFilter = Regex.Replace(strChsFilter, "(^| AND )" + Regex.Escape(strChsKey) + "=", "${1}" + strEnKey + "=");
                 }
                 return strChsFilter;
             }
@@ -217,7 +218,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 {
                     string strChsKey = key.Key;
                     string strEnKey = key.Value.Key;
-                    if (strEnFilter.Contains(strChsKey)) strEnFilter = strEnFilter.Replace(strChsKey, strEnKey);
+                    if (strEnFilter.Contains(strChsKey)) strEnFilter = Regex.Replace(strEnFilter, "(^| AND )" + Regex.Escape(strChsKey) + "=", "${1}" + strEnKey + "=");
                 }
                 return strEnFilter;
             }
