@@ -192,7 +192,7 @@ namespace IXVOTEC.MSRP.ExcMetadataLib
         /// <summary>
         /// 更新记录
         /// </summary>
-        public bool UpateData()
+        public bool UpdateData()
         {
             return ExecCommand("UPDATE " + ZipClassName.GetLayerFullName(EnumLayerName.连队地质预测)
                 + " SET FaultStatus=@FaultStatus,GasStatus=@GasStatus,CoalStatus=@CoalStatus,OtherStatus=@OtherStatus,"

@@ -107,11 +107,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 using (SqlConnection CurConnection = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
                 {
                     //读取班次的时候需要按照日期倒序并且班次倒序，最后一条记录则是最新的记录
-                    string CoalClassTabName = ZipClassName.GetLayerFullName(EnumLayerName.工作面生产日志);
+                    string CoalLogTabName = ZipClassName.GetLayerFullName(EnumLayerName.工作面生产日志);
                     string CoalClassTypeTabName = ZipClassName.GetLayerFullName(EnumLayerName.工作面班次);
                     string CoalTeamTypeTabName = ZipClassName.GetLayerFullName(EnumLayerName.工作面班次日志);
                     string SQLCoalDateStr = "CONVERT(varchar(20),CoalDate," + CSQLDateFormat.ToString() + ")";
-                    string SQLCmdTxt = "SELECT TOP 1 CoalDate AS LateDate,B.CoalClassName,B.Sequence FROM " + CoalClassTabName + " A," + CoalClassTypeTabName + " B "
+                    string SQLCmdTxt = "SELECT TOP 1 CoalDate AS LateDate,B.CoalClassName,B.Sequence FROM " + CoalLogTabName + " A," + CoalClassTypeTabName + " B "
                                         + "WHERE A.CoalClassID=B.CoalClassID  ORDER BY " + SQLCoalDateStr + " DESC,B.Sequence DESC";
                     SqlCommand CurSQLCmd = new SqlCommand(SQLCmdTxt, CurConnection);
                     CurConnection.Open();
@@ -128,7 +128,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         CurSQLCmd.CommandText = SQLCmdTxt;
                         Object CurResObj = CurSQLCmd.ExecuteScalar();
                         int TeamCount = ((CurResObj == null) || (string.IsNullOrEmpty(CurResObj.ToString()))) ? 0 : Convert.ToInt32(CurResObj);
-                        SQLCmdTxt = "SELECT COUNT(*) FROM " + CoalClassTabName + " A," + CoalClassTypeTabName + " B "
+                        SQLCmdTxt = "SELECT COUNT(*) FROM " + CoalLogTabName + " A," + CoalClassTypeTabName + " B "
                                     + "WHERE A.CoalClassID=B.CoalClassID AND " + SQLCoalDateStr
                                     + "='" + SelectWorkDate.ToString(CClientDateFormat) + "' AND B.Sequence="
                                     + SelectClassIdx.ToString();
@@ -501,7 +501,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
 
         public CoalLogTempInfo(WFMCoalFaceInfo ToCoalFaceInfo, DateTime CoalDate, int CoalClassIdx, 
                                double KnifeNum, double CheckAverage, double CoalHeight, double CoalOutPut, 
-                               double MCoalLengh, double WCoalLength)
+                               double MCoalLength, double WCoalLength)
         {
             m_ToCoalFaceInfo = ToCoalFaceInfo;
             m_CoalDate = CoalDate;
@@ -510,7 +510,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             m_CheckAverage = CheckAverage;
             m_CoalHeight = CoalHeight;
             m_CoalOutPut = CoalOutPut;
-            m_MLength = MCoalLengh;
+            m_MLength = MCoalLength;
             m_WLength = WCoalLength;
         }
 

@@ -20,7 +20,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         private WFMDugFaceInfo m_DugFaceInfo = null; //掘进工作面信息
         private SortedList<int, WFMDugLogInfo> m_DayDugInfoList = null;//当天的掘进日志（DugClassIdx,DugLogInfo）
         private SortedList<int, DugLogTempInfo> m_NewDailyLogList = new SortedList<int, DugLogTempInfo>();//每天生产情况Item列表(DugClassIdx从1到3,DugLogTempInfo)
-        private double m_MothDugLength = 0;//月度的累计掘进量（从前选择日期往前推到选择该日期的月初）
+        private double m_MonthDugLength = 0;//月度的累计掘进量（从前选择日期往前推到选择该日期的月初）
         private bool m_HasNewLog = false;
         public DugFaceLogDailyRptItemInfo(WFMDugFaceInfo CurDugFaceInfo,DateTime SelectDate ,int EndClassIndex )
         {
@@ -109,8 +109,8 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     cmd.CommandText = strSql;
                     cmd.Parameters.AddWithValue("@SelectYear", m_SelectDate.Year);
                     cmd.Parameters.AddWithValue("@SelectMonth", m_SelectDate.Month);
-                    object objDugLenght = cmd.ExecuteScalar();
-                    Double.TryParse(objDugLenght.ToString(), out m_MothDugLength);
+                    object objDugLength = cmd.ExecuteScalar();
+                    Double.TryParse(objDugLength.ToString(), out m_MonthDugLength);
                     strSql = "SELECT COUNT(*) FROM " + strDugLogLayerName 
                         + " WHERE DugFaceID=@DugFaceID AND DugDate>=@DayEnd";
                     cmd.CommandText = strSql;
@@ -168,9 +168,9 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         /// <summary>
         /// 月度的累计掘进量（米从前选择日期往前推到选择该日期的月初）
         /// </summary>
-        public double MothDugLength
+        public double MonthDugLength
         {
-            get { return m_MothDugLength; }
+            get { return m_MonthDugLength; }
         }
         /// <summary>
         /// 是否有新的记录

@@ -406,7 +406,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 IPolyline pDesignTunnLine = (IPolyline)pDesignTunnel.Shape;
 
                 //缩放到指定区域
-                IEnvelope pEvelope = pDesignTunnLine.Envelope;
+                IEnvelope pEnvelope = pDesignTunnLine.Envelope;
                 IFeature pConstructTunnel = null;
                 IPolyline pConstructTunnLine = null;
                 if (CurDugFace.ConstructTunnUID != Guid.Empty)
@@ -416,13 +416,13 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     if (pConstructTunnel != null)
                     {
                         pConstructTunnLine = (IPolyline)pConstructTunnel.Shape;
-                        pEvelope.Union(pConstructTunnLine.Envelope);                        
+                        pEnvelope.Union(pConstructTunnLine.Envelope);                        
                     }
                 }
 
                 //绘制设计巷道与标注要素信息
-                pEvelope.Expand(50, 50, false);
-                pActiveView.Extent = pEvelope;
+                pEnvelope.Expand(50, 50, false);
+                pActiveView.Extent = pEnvelope;
 
                 WFMAOUtil.DrawArrowLineElement(pActiveView, pDesignTunnLine, CurWFMSetting.DesignTunnelSymbol, true, false);
 
@@ -570,16 +570,16 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     SqlTransaction pTran = pConn.BeginTransaction();
                     try
                     {
-                        string strTB掘进面1, strSQL;
+                        string strDugFaceTable, strSQL;
                         SqlCommand pSqlCmd;
 
                         #region 删除掘进面属性信息
-                        strTB掘进面1 = ZipClassName.GetLayerFullName(EnumLayerName.掘进面);
-                        strSQL = "DELETE FROM " + strTB掘进面1 + " WHERE DugFaceID=@DugFaceID";
+                        strDugFaceTable = ZipClassName.GetLayerFullName(EnumLayerName.掘进面);
+                        strSQL = "DELETE FROM " + strDugFaceTable + " WHERE DugFaceID=@DugFaceID";
                         pSqlCmd = new SqlCommand(strSQL, pConn, pTran);
                         pSqlCmd.Parameters.AddWithValue("@DugFaceID", DugFaceCode ?? string.Empty);
-                        int eleteDugInfoCount = pSqlCmd.ExecuteNonQuery();
-                        strHisMsg += "删除掘进面信息主记录" + eleteDugInfoCount.ToString() + "条";
+                        int deleteDugInfoCount = pSqlCmd.ExecuteNonQuery();
+                        strHisMsg += "删除掘进面信息主记录" + deleteDugInfoCount.ToString() + "条";
                         #endregion
 
                         pTran.Commit();
@@ -677,28 +677,28 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     SqlTransaction pTran = pConn.BeginTransaction();
                     try
                     {
-                        string strTB采煤面1, strTB采煤面2, strTB采煤面3, strSQL;
+                        string strCoalFaceTable, strCoalTunTable, strCoalLogTable, strSQL;
                         SqlCommand pSqlCmd;
 
                         #region 删除采煤面日志信息
-                        strTB采煤面1 = ZipClassName.GetLayerFullName(EnumLayerName.采煤面);
-                        strSQL = "DELETE FROM " + strTB采煤面1 + " WHERE CoalFaceID=@CoalFaceCode";
+                        strCoalFaceTable = ZipClassName.GetLayerFullName(EnumLayerName.采煤面);
+                        strSQL = "DELETE FROM " + strCoalFaceTable + " WHERE CoalFaceID=@CoalFaceCode";
                         pSqlCmd = new SqlCommand(strSQL, pConn, pTran);
                         pSqlCmd.Parameters.AddWithValue("@CoalFaceCode", CoalFaceCode ?? string.Empty);
-                        int eleteCoalFaceCount = pSqlCmd.ExecuteNonQuery();
-                        strHisMsg += "删除采煤面信息主记录" + eleteCoalFaceCount.ToString() + "条";
+                        int deleteCoalFaceCount = pSqlCmd.ExecuteNonQuery();
+                        strHisMsg += "删除采煤面信息主记录" + deleteCoalFaceCount.ToString() + "条";
 
-                        strTB采煤面2 = ZipClassName.GetLayerFullName(EnumLayerName.采煤面组成巷道);
-                        strSQL = "DELETE FROM " + strTB采煤面2 + " WHERE CoalTunID LIKE @CoalFaceCode + '%'";
+                        strCoalTunTable = ZipClassName.GetLayerFullName(EnumLayerName.采煤面组成巷道);
+                        strSQL = "DELETE FROM " + strCoalTunTable + " WHERE CoalTunID LIKE @CoalFaceCode + '%'";
                         pSqlCmd.CommandText = strSQL;
-                        int eleteCoalTunCount = pSqlCmd.ExecuteNonQuery();
-                        strHisMsg += "\n删除采煤面组成巷道记录" + eleteCoalTunCount.ToString() + "条";
+                        int deleteCoalTunCount = pSqlCmd.ExecuteNonQuery();
+                        strHisMsg += "\n删除采煤面组成巷道记录" + deleteCoalTunCount.ToString() + "条";
 
-                        strTB采煤面3 = ZipClassName.GetLayerFullName(EnumLayerName.采煤面采煤日志);
-                        strSQL = "DELETE FROM " + strTB采煤面3 + " WHERE CoalFaceID=@CoalFaceCode";
+                        strCoalLogTable = ZipClassName.GetLayerFullName(EnumLayerName.采煤面采煤日志);
+                        strSQL = "DELETE FROM " + strCoalLogTable + " WHERE CoalFaceID=@CoalFaceCode";
                         pSqlCmd.CommandText = strSQL;
-                        int eleteCoalLogCount = pSqlCmd.ExecuteNonQuery();
-                        strHisMsg += "\n删除采煤面采煤日志记录" + eleteCoalLogCount.ToString() + "条";
+                        int deleteCoalLogCount = pSqlCmd.ExecuteNonQuery();
+                        strHisMsg += "\n删除采煤面采煤日志记录" + deleteCoalLogCount.ToString() + "条";
                         #endregion
 
                         pTran.Commit();

@@ -151,7 +151,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         /// 获取掘进队ID号和队名
         /// </summary>
         public static Dictionary<int, string> GetDugTeamIDNameList() {
-            Dictionary<int, string> boutGroupDic = new Dictionary<int, string>();
+            Dictionary<int, string> DugTeamIDNameDic = new Dictionary<int, string>();
             string theConnectionString = MSRPBaseConfig.Instance.MSRPDBConnString;
             string SelectCmdText = "SELECT DugTeamID AS BH, DugTeamName AS MC FROM " + ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugTeamInfo) + " ORDER BY DugTeamName";
             try
@@ -163,16 +163,16 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     SqlDataReader reader = myComm.ExecuteReader();
                     while (reader.Read())
                     {
-                        boutGroupDic.Add(reader.GetInt32(0), reader.GetString(1));
+                        DugTeamIDNameDic.Add(reader.GetInt32(0), reader.GetString(1));
                     }
                     reader.Close();
                     SqlConn.Close();
                 }
-                return boutGroupDic;
+                return DugTeamIDNameDic;
             }
             catch
             {
-                return boutGroupDic;
+                return DugTeamIDNameDic;
             }
         }
         /// <summary>
@@ -188,11 +188,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             {
                 using (SqlConnection SqlConn = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
                 {
-                    string theDugTeamConnectionString = ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugTeamInfo);
-                    string theDugClassConnectionString = ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugClassInfo);
+                    string theDugTeamLayerName = ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugTeamInfo);
+                    string theDugClassLayerName = ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugClassInfo);
                     string SelectCmdText =
-                        "SELECT DugClassID,DugClassName FROM " + theDugClassConnectionString
-                        + " A," + theDugTeamConnectionString + " B WHERE A.DugTeamID=B.DugTeamID " +
+                        "SELECT DugClassID,DugClassName FROM " + theDugClassLayerName
+                        + " A," + theDugTeamLayerName + " B WHERE A.DugTeamID=B.DugTeamID " +
                         " AND A.DugTeamID=@DugTeamID";
                     SqlCommand myComm = new SqlCommand(SelectCmdText, SqlConn);
                     myComm.Parameters.AddWithValue("@DugTeamID", strDugTeamID);
@@ -224,11 +224,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             {
                 using (SqlConnection SqlConn = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
                 {
-                    string theDugTeamConnectionString = ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugTeamInfo);
-                    string theDugClassConnectionString = ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugClassInfo);
+                    string theDugTeamLayerName = ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugTeamInfo);
+                    string theDugClassLayerName = ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugClassInfo);
                     string SelectCmdText =
-                        "SELECT DugClassID,DugClassName FROM " + theDugClassConnectionString
-                        + " A," + theDugTeamConnectionString + " B WHERE A.DugTeamID=B.DugTeamID " +
+                        "SELECT DugClassID,DugClassName FROM " + theDugClassLayerName
+                        + " A," + theDugTeamLayerName + " B WHERE A.DugTeamID=B.DugTeamID " +
                         " AND A.DugTeamID=" + DugTeamID.ToString();
                     SqlCommand myComm = new SqlCommand(SelectCmdText, SqlConn);
                     SqlConn.Open();
@@ -307,8 +307,8 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             try {
                 using (SqlConnection SqlConn = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
                 {
-                    string theDugClassConnectionString = ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugClassInfo);
-                    string theSql = "SELECT DugTeamID FROM " + theDugClassConnectionString + " WHERE DugClassID=" + DugClassID.ToString();
+                    string theDugClassLayerName = ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugClassInfo);
+                    string theSql = "SELECT DugTeamID FROM " + theDugClassLayerName + " WHERE DugClassID=" + DugClassID.ToString();
                     SqlCommand theCmd = new SqlCommand(theSql, SqlConn);
                     SqlConn.Open();
                     object theOj = theCmd.ExecuteScalar();
@@ -335,8 +335,8 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             {
                 using (SqlConnection SqlConn = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
                 {
-                    string theDugFaceConnectionString = ZipClassName.GetLayerFullName(EnumLayerName.eWFMWorkFaceInfo);
-                    string SelectCmdText = "SELECT IsFinish FROM " + theDugFaceConnectionString + " WHERE DugFaceID=@DugFaceID";
+                    string theDugFaceLayerName = ZipClassName.GetLayerFullName(EnumLayerName.eWFMWorkFaceInfo);
+                    string SelectCmdText = "SELECT IsFinish FROM " + theDugFaceLayerName + " WHERE DugFaceID=@DugFaceID";
                     SqlCommand theCmd = new SqlCommand(SelectCmdText, SqlConn);
                     theCmd.Parameters.AddWithValue("@DugFaceID", strDugFaceID);
                     SqlConn.Open();
@@ -498,12 +498,12 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             {
                 using (SqlConnection SqlConn = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
                 {
-                    string theWorkFaceConnectionString =ZipClassName.GetLayerFullName( EnumLayerName.eWFMWorkFaceInfo);
-                    string theDugLogInfoConnectionString = ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugLogInfo);
-                    string theDugClassConnectionString = ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugClassInfo);
+                    string theWorkFaceLayerName =ZipClassName.GetLayerFullName( EnumLayerName.eWFMWorkFaceInfo);
+                    string theDugLogInfoLayerName = ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugLogInfo);
+                    string theDugClassLayerName = ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugClassInfo);
                     string theSelectDateConvertStr = "CONVERT(varchar(20),DugDate," + DugFaceLogDailyRptInfo.CSQLDateFormat.ToString() + ")";
-                    string SelectClassCmdText = "SELECT TOP 1 DugDate AS LateDate,B.DugClassName,B.Sequence FROM " + theDugLogInfoConnectionString
-                        + " A," + theDugClassConnectionString + " B WHERE A.DugClassID=B.DugClassID " +
+                    string SelectClassCmdText = "SELECT TOP 1 DugDate AS LateDate,B.DugClassName,B.Sequence FROM " + theDugLogInfoLayerName
+                        + " A," + theDugClassLayerName + " B WHERE A.DugClassID=B.DugClassID " +
                         " ORDER BY " + theSelectDateConvertStr + " DESC,B.Sequence DESC";
                     SqlCommand myComm = new SqlCommand(SelectClassCmdText, SqlConn);
                     SqlConn.Open();
@@ -514,12 +514,12 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         SelectClassName = reader.GetString(1);
                         SelectClassIdx = reader.GetInt32(2);
                         reader.Close();
-                        SelectClassCmdText = "SELECT COUNT(*) FROM " + theWorkFaceConnectionString + " WHERE IsFinish=" + 0.ToString();
+                        SelectClassCmdText = "SELECT COUNT(*) FROM " + theWorkFaceLayerName + " WHERE IsFinish=" + 0.ToString();
                         myComm.CommandText = SelectClassCmdText;
                         Object theObj = myComm.ExecuteScalar();
                         int UnFinishDugFaceCount = (theObj == null || string.IsNullOrEmpty(theObj.ToString())) ? 0 : System.Convert.ToInt32(theObj);
-                        SelectClassCmdText = "SELECT COUNT(*) FROM " + theDugLogInfoConnectionString + " A,"
-                            + theDugClassConnectionString + " B WHERE A.DugClassID=B.DugClassID AND "
+                        SelectClassCmdText = "SELECT COUNT(*) FROM " + theDugLogInfoLayerName + " A,"
+                            + theDugClassLayerName + " B WHERE A.DugClassID=B.DugClassID AND "
                             + theSelectDateConvertStr + "='" + SelectWorkDate.ToString(CClientDateFormat) + "' AND B.Sequence=" + SelectClassIdx.ToString();
                         myComm.CommandText = SelectClassCmdText;
                         theObj = myComm.ExecuteScalar();
@@ -536,7 +536,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     else
                     {
                         reader.Close();
-                        SelectClassCmdText = "SELECT TOP 1 DugClassName FROM " + theDugClassConnectionString + " ORDER BY Sequence";
+                        SelectClassCmdText = "SELECT TOP 1 DugClassName FROM " + theDugClassLayerName + " ORDER BY Sequence";
                         myComm.CommandText = SelectClassCmdText;
                         SelectClassName = myComm.ExecuteScalar().ToString();
                     }
@@ -557,11 +557,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 SortedList<string, double> FaceIDMonthDugTotalLengthList = new SortedList<string, double>();
                 using (SqlConnection SqlConn = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
                 {
-                    string theWorkFaceConnString =ZipClassName.GetLayerFullName( EnumLayerName.eWFMWorkFaceInfo);
-                    string theDugLogInfoConnString = ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugLogInfo);
+                    string theWorkFaceLayerName =ZipClassName.GetLayerFullName( EnumLayerName.eWFMWorkFaceInfo);
+                    string theDugLogInfoLayerName = ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugLogInfo);
                     //设置筛选的查询条件
                     string SelectDateString = "CONVERT(VARCHAR(4),DATEPART(yyyy,DugDate)) + '-' +CONVERT(VARCHAR(2),DATEPART(MM,DugDate))";
-                    string SelectCmdText = "SELECT DugFaceID,SUM(DugLength) FROM " + theDugLogInfoConnString +
+                    string SelectCmdText = "SELECT DugFaceID,SUM(DugLength) FROM " + theDugLogInfoLayerName +
                         " WHERE " + SelectDateString + "='" + SelectDate.ToString("yyyy-M") + "' GROUP BY DugFaceID";
                     SqlCommand myComm = new SqlCommand(SelectCmdText, SqlConn);
                     SqlConn.Open();
@@ -600,8 +600,8 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             {
                 using (SqlConnection SqlConn = new SqlConnection(MSRPBaseConfig.Instance.MSRPDBConnString))
                 {
-                    string theDugClassConnString = ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugClassInfo);
-                    string SelectCmdText = "SELECT DISTINCT Sequence,DugClassName FROM " + theDugClassConnString;
+                    string theDugClassLayerName = ZipClassName.GetLayerFullName(EnumLayerName.eWFMDugClassInfo);
+                    string SelectCmdText = "SELECT DISTINCT Sequence,DugClassName FROM " + theDugClassLayerName;
                     SqlCommand myComm = new SqlCommand(SelectCmdText, SqlConn);
                     SqlConn.Open();
                     SqlDataReader reader = myComm.ExecuteReader();

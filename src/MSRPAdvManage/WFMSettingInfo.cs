@@ -532,68 +532,68 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 //设计巷道符号
                 string SymbolName = MSRPAOMapUtil.GetSymbolRealTypeNameByObject((ISymbol)m_pDesignTunnelSymbol);
                 info.AddValue("DesignTunnelSymbolName", SymbolName);
-                byte[] SymbolBlod = MSRPAOMapUtil.SaveSymbolToBlod((ISymbol)this.m_pDesignTunnelSymbol);
-                info.AddValue("DesignTunnelSymbol", SymbolBlod);
+                byte[] SymbolBlob = MSRPAOMapUtil.SaveSymbolToBlob((ISymbol)this.m_pDesignTunnelSymbol);
+                info.AddValue("DesignTunnelSymbol", SymbolBlob);
                 //巷道符号
                 SymbolName = MSRPAOMapUtil.GetSymbolRealTypeNameByObject((ISymbol)m_pConstructTunnelSymbol);
                 info.AddValue("ConstructTunnelSymbolName", SymbolName);
-                SymbolBlod = MSRPAOMapUtil.SaveSymbolToBlod((ISymbol)this.m_pConstructTunnelSymbol);
-                info.AddValue("ConstructTunnelSymbol", SymbolBlod);
+                SymbolBlob = MSRPAOMapUtil.SaveSymbolToBlob((ISymbol)this.m_pConstructTunnelSymbol);
+                info.AddValue("ConstructTunnelSymbol", SymbolBlob);
                 //基准点
                 SymbolName = MSRPAOMapUtil.GetSymbolRealTypeNameByObject((ISymbol)m_pDugBasePointSymbol);
                 info.AddValue("DugBasePointSymbolName", SymbolName);
-                SymbolBlod = MSRPAOMapUtil.SaveSymbolToBlod((ISymbol)this.m_pDugBasePointSymbol);
-                info.AddValue("DugBasePointSymbol", SymbolBlod);
+                SymbolBlob = MSRPAOMapUtil.SaveSymbolToBlob((ISymbol)this.m_pDugBasePointSymbol);
+                info.AddValue("DugBasePointSymbol", SymbolBlob);
                 //测量点
                 SymbolName = MSRPAOMapUtil.GetSymbolRealTypeNameByObject((ISymbol)m_pMeasurePointSymbol);
                 info.AddValue("MeasurePointSymbolName", SymbolName);
-                SymbolBlod = MSRPAOMapUtil.SaveSymbolToBlod((ISymbol)this.m_pMeasurePointSymbol);
-                info.AddValue("MeasurePointSymbol", SymbolBlod);
+                SymbolBlob = MSRPAOMapUtil.SaveSymbolToBlob((ISymbol)this.m_pMeasurePointSymbol);
+                info.AddValue("MeasurePointSymbol", SymbolBlob);
                 //巷道线
                 SymbolName = MSRPAOMapUtil.GetSymbolRealTypeNameByObject((ISymbol)m_pDugLogTunnelSymbol);
                 info.AddValue("DugLogTunnelSymbolName", SymbolName);
-                SymbolBlod = MSRPAOMapUtil.SaveSymbolToBlod((ISymbol)this.m_pDugLogTunnelSymbol);
-                info.AddValue("DugLogTunnelSymbol", SymbolBlod);
+                SymbolBlob = MSRPAOMapUtil.SaveSymbolToBlob((ISymbol)this.m_pDugLogTunnelSymbol);
+                info.AddValue("DugLogTunnelSymbol", SymbolBlob);
                 //巷道顶点符号
                 SymbolName = MSRPAOMapUtil.GetSymbolRealTypeNameByObject((ISymbol)m_pTunnelVertexSymbol);
                 info.AddValue("TunnelVertexSymbolName", SymbolName);
-                SymbolBlod = MSRPAOMapUtil.SaveSymbolToBlod((ISymbol)this.m_pTunnelVertexSymbol);
-                info.AddValue("TunnelVertexSymbol", SymbolBlod);
+                SymbolBlob = MSRPAOMapUtil.SaveSymbolToBlob((ISymbol)this.m_pTunnelVertexSymbol);
+                info.AddValue("TunnelVertexSymbol", SymbolBlob);
                 //掘进工作面名称符号
                 SymbolName = MSRPAOMapUtil.GetSymbolRealTypeNameByObject((ISymbol)m_pDugFaceNameSymbol);
                 info.AddValue("DugFaceNameSymbolName", SymbolName);
-                SymbolBlod = MSRPAOMapUtil.SaveSymbolToBlod((ISymbol)this.m_pDugFaceNameSymbol);
-                info.AddValue("DugFaceNameSymbol", SymbolBlod);
+                SymbolBlob = MSRPAOMapUtil.SaveSymbolToBlob((ISymbol)this.m_pDugFaceNameSymbol);
+                info.AddValue("DugFaceNameSymbol", SymbolBlob);
                 //采煤工作面面符号
                 SymbolName = MSRPAOMapUtil.GetSymbolRealTypeNameByObject((ISymbol)m_pCoalFaceSymbol);
                 info.AddValue("CoalFaceSymbolName", SymbolName);
-                SymbolBlod = MSRPAOMapUtil.SaveSymbolToBlod((ISymbol)this.m_pCoalFaceSymbol);
-                info.AddValue("CoalFaceSymbol", SymbolBlod);
+                SymbolBlob = MSRPAOMapUtil.SaveSymbolToBlob((ISymbol)this.m_pCoalFaceSymbol);
+                info.AddValue("CoalFaceSymbol", SymbolBlob);
                 //采空区面符号
                 SymbolName = MSRPAOMapUtil.GetSymbolRealTypeNameByObject((ISymbol)m_pCoalGolfSymbol);
                 info.AddValue("CoalGolfSymbolName", SymbolName);
-                SymbolBlod = MSRPAOMapUtil.SaveSymbolToBlod((ISymbol)this.m_pCoalGolfSymbol);
-                info.AddValue("CoalGolfSymbol", SymbolBlod);
+                SymbolBlob = MSRPAOMapUtil.SaveSymbolToBlob((ISymbol)this.m_pCoalGolfSymbol);
+                info.AddValue("CoalGolfSymbol", SymbolBlob);
                 //采煤工作面开切眼和停采线符号
                 SymbolName = MSRPAOMapUtil.GetSymbolRealTypeNameByObject((ISymbol)m_pCoalStopLineSymbol);
                 info.AddValue("CoalStopLineSymbolName", SymbolName);
-                SymbolBlod = MSRPAOMapUtil.SaveSymbolToBlod((ISymbol)this.m_pCoalStopLineSymbol);
-                info.AddValue("CoalStopLineSymbol", SymbolBlod);
+                SymbolBlob = MSRPAOMapUtil.SaveSymbolToBlob((ISymbol)this.m_pCoalStopLineSymbol);
+                info.AddValue("CoalStopLineSymbol", SymbolBlob);
                 //采煤工作面割煤线符号
                 SymbolName = MSRPAOMapUtil.GetSymbolRealTypeNameByObject((ISymbol)m_pCoalCutLineSymbol);
                 info.AddValue("CoalCutLineSymbolName", SymbolName);
-                SymbolBlod = MSRPAOMapUtil.SaveSymbolToBlod((ISymbol)this.m_pCoalCutLineSymbol);
-                info.AddValue("CoalCutLineSymbol", SymbolBlod);
+                SymbolBlob = MSRPAOMapUtil.SaveSymbolToBlob((ISymbol)this.m_pCoalCutLineSymbol);
+                info.AddValue("CoalCutLineSymbol", SymbolBlob);
                 //采煤工作面名称符号
                 SymbolName = MSRPAOMapUtil.GetSymbolRealTypeNameByObject((ISymbol)m_pCoalFaceNameSymbol);
                 info.AddValue("CoalFaceNameSymbolName", SymbolName);
-                SymbolBlod = MSRPAOMapUtil.SaveSymbolToBlod((ISymbol)this.m_pCoalFaceNameSymbol);
-                info.AddValue("CoalFaceNameSymbol", SymbolBlod);
+                SymbolBlob = MSRPAOMapUtil.SaveSymbolToBlob((ISymbol)this.m_pCoalFaceNameSymbol);
+                info.AddValue("CoalFaceNameSymbol", SymbolBlob);
                 //采空区名称符号
                 SymbolName = MSRPAOMapUtil.GetSymbolRealTypeNameByObject((ISymbol)m_pCoalGolfNameSymbol);
                 info.AddValue("CoalGolfNameSymbolName", SymbolName);
-                SymbolBlod = MSRPAOMapUtil.SaveSymbolToBlod((ISymbol)this.m_pCoalGolfNameSymbol);
-                info.AddValue("CoalGolfNameSymbol", SymbolBlod);
+                SymbolBlob = MSRPAOMapUtil.SaveSymbolToBlob((ISymbol)this.m_pCoalGolfNameSymbol);
+                info.AddValue("CoalGolfNameSymbol", SymbolBlob);
                 //掘进工作面设置中的过滤器属性
                 info.AddValue("IsSaveDugFaceFilter", m_IsSaveDugFaceFilter);
                 info.AddValue("DugFaceDisplayFilter", m_DugFaceDisplayFilter);
@@ -634,7 +634,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 //设计巷道符号
                 string SymbolName = info.GetString("DesignTunnelSymbolName");
                 bytes = (byte[])info.GetValue("DesignTunnelSymbol", typeof(byte[]));
-                this.m_pDesignTunnelSymbol = (ILineSymbol)MSRPAOMapUtil.LoadSymbolFromBlod(bytes, SymbolName);
+                this.m_pDesignTunnelSymbol = (ILineSymbol)MSRPAOMapUtil.LoadSymbolFromBlob(bytes, SymbolName);
                 if (this.m_pDesignTunnelSymbol == null)
                 {
                     pRgbColorLineLight = new RgbColorClass();
@@ -646,7 +646,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 //巷道符号
                 SymbolName = info.GetString("ConstructTunnelSymbolName");
                 bytes = (byte[])info.GetValue("ConstructTunnelSymbol", typeof(byte[]));
-                this.m_pConstructTunnelSymbol = (ILineSymbol)MSRPAOMapUtil.LoadSymbolFromBlod(bytes, SymbolName);
+                this.m_pConstructTunnelSymbol = (ILineSymbol)MSRPAOMapUtil.LoadSymbolFromBlob(bytes, SymbolName);
                 if (this.m_pConstructTunnelSymbol == null)
                 {
                     pRgbColorLineLight = new RgbColorClass();
@@ -658,7 +658,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 //基准点
                 SymbolName = info.GetString("DugBasePointSymbolName");
                 bytes = (byte[])info.GetValue("DugBasePointSymbol", typeof(byte[]));
-                this.m_pDugBasePointSymbol = (IMarkerSymbol)MSRPAOMapUtil.LoadSymbolFromBlod(bytes, SymbolName);
+                this.m_pDugBasePointSymbol = (IMarkerSymbol)MSRPAOMapUtil.LoadSymbolFromBlob(bytes, SymbolName);
                 if (this.m_pDugBasePointSymbol == null)
                 {
                     pRgbColorPointLight = new RgbColorClass();
@@ -670,7 +670,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 //测量点
                 SymbolName = info.GetString("MeasurePointSymbolName");
                 bytes = (byte[])info.GetValue("MeasurePointSymbol", typeof(byte[]));
-                this.m_pMeasurePointSymbol = (IMarkerSymbol)MSRPAOMapUtil.LoadSymbolFromBlod(bytes, SymbolName);
+                this.m_pMeasurePointSymbol = (IMarkerSymbol)MSRPAOMapUtil.LoadSymbolFromBlob(bytes, SymbolName);
                 if (this.m_pMeasurePointSymbol == null)
                 {
                     pRgbColorPointLight = new RgbColorClass();
@@ -682,7 +682,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 //巷道线
                 SymbolName = info.GetString("DugLogTunnelSymbolName");
                 bytes = (byte[])info.GetValue("DugLogTunnelSymbol", typeof(byte[]));
-                this.m_pDugLogTunnelSymbol = (ILineSymbol)MSRPAOMapUtil.LoadSymbolFromBlod(bytes, SymbolName);
+                this.m_pDugLogTunnelSymbol = (ILineSymbol)MSRPAOMapUtil.LoadSymbolFromBlob(bytes, SymbolName);
                 if (this.m_pDugLogTunnelSymbol == null)
                 {
                     pRgbColorLineLight = new RgbColorClass();
@@ -694,7 +694,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 //巷道顶点符号
                 SymbolName = info.GetString("TunnelVertexSymbolName");
                 bytes = (byte[])info.GetValue("TunnelVertexSymbol", typeof(byte[]));
-                this.m_pTunnelVertexSymbol = (IMarkerSymbol)MSRPAOMapUtil.LoadSymbolFromBlod(bytes, SymbolName);
+                this.m_pTunnelVertexSymbol = (IMarkerSymbol)MSRPAOMapUtil.LoadSymbolFromBlob(bytes, SymbolName);
                 if (this.m_pTunnelVertexSymbol == null)
                 {
                     pRgbColorPointLight = new RgbColorClass();
@@ -710,7 +710,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 //掘进工作面名称符号
                 SymbolName = info.GetString("DugFaceNameSymbolName");
                 bytes = (byte[])info.GetValue("DugFaceNameSymbol", typeof(byte[]));
-                this.m_pDugFaceNameSymbol = (ITextSymbol)MSRPAOMapUtil.LoadSymbolFromBlod(bytes, SymbolName);
+                this.m_pDugFaceNameSymbol = (ITextSymbol)MSRPAOMapUtil.LoadSymbolFromBlob(bytes, SymbolName);
                 if (this.m_pDugFaceNameSymbol == null)
                 {
                     pRgbColorFaceLight = new RgbColorClass();
@@ -720,7 +720,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 //采煤工作面面符号
                 SymbolName = info.GetString("CoalFaceSymbolName");
                 bytes = (byte[])info.GetValue("CoalFaceSymbol", typeof(byte[]));
-                this.m_pCoalFaceSymbol = (IFillSymbol)MSRPAOMapUtil.LoadSymbolFromBlod(bytes, SymbolName);
+                this.m_pCoalFaceSymbol = (IFillSymbol)MSRPAOMapUtil.LoadSymbolFromBlob(bytes, SymbolName);
                 if (this.m_pCoalFaceSymbol == null)
                 {
                     pRgbColorFaceLight = new RgbColorClass();
@@ -732,7 +732,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 //采空区面符号
                 SymbolName = info.GetString("CoalGolfSymbolName");
                 bytes = (byte[])info.GetValue("CoalGolfSymbol", typeof(byte[]));
-                this.m_pCoalGolfSymbol = (IFillSymbol)MSRPAOMapUtil.LoadSymbolFromBlod(bytes, SymbolName);
+                this.m_pCoalGolfSymbol = (IFillSymbol)MSRPAOMapUtil.LoadSymbolFromBlob(bytes, SymbolName);
                 if (this.m_pCoalGolfSymbol == null)
                 {
                     pRgbColorFaceLight = new RgbColorClass();
@@ -744,7 +744,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 //采煤工作面开切眼和停采线符号
                 SymbolName = info.GetString("CoalStopLineSymbolName");
                 bytes = (byte[])info.GetValue("CoalStopLineSymbol", typeof(byte[]));
-                this.m_pCoalStopLineSymbol = (ILineSymbol)MSRPAOMapUtil.LoadSymbolFromBlod(bytes, SymbolName);
+                this.m_pCoalStopLineSymbol = (ILineSymbol)MSRPAOMapUtil.LoadSymbolFromBlob(bytes, SymbolName);
                 if (this.m_pCoalStopLineSymbol == null)
                 {
                     pRgbColorLineLight = new RgbColorClass();
@@ -756,7 +756,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 //采煤工作面割煤线符号
                 SymbolName = info.GetString("CoalCutLineSymbolName");
                 bytes = (byte[])info.GetValue("CoalCutLineSymbol", typeof(byte[]));
-                this.m_pCoalCutLineSymbol = (ILineSymbol)MSRPAOMapUtil.LoadSymbolFromBlod(bytes, SymbolName);
+                this.m_pCoalCutLineSymbol = (ILineSymbol)MSRPAOMapUtil.LoadSymbolFromBlob(bytes, SymbolName);
                 if (this.m_pCoalCutLineSymbol == null)
                 {
                     pRgbColorLineLight = new RgbColorClass();
@@ -766,7 +766,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 //采煤工作面名称符号
                 SymbolName = info.GetString("CoalFaceNameSymbolName");
                 bytes = (byte[])info.GetValue("CoalFaceNameSymbol", typeof(byte[]));
-                this.m_pCoalFaceNameSymbol = (ITextSymbol)MSRPAOMapUtil.LoadSymbolFromBlod(bytes, SymbolName);
+                this.m_pCoalFaceNameSymbol = (ITextSymbol)MSRPAOMapUtil.LoadSymbolFromBlob(bytes, SymbolName);
                 if (this.m_pCoalFaceNameSymbol == null)
                 {
                     pRgbColorFaceLight = new RgbColorClass();
@@ -778,7 +778,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 //采空区名称符号
                 SymbolName = info.GetString("CoalGolfNameSymbolName");
                 bytes = (byte[])info.GetValue("CoalGolfNameSymbol", typeof(byte[]));
-                this.m_pCoalGolfNameSymbol = (ITextSymbol)MSRPAOMapUtil.LoadSymbolFromBlod(bytes, SymbolName);
+                this.m_pCoalGolfNameSymbol = (ITextSymbol)MSRPAOMapUtil.LoadSymbolFromBlob(bytes, SymbolName);
                 if (this.m_pCoalGolfNameSymbol == null)
                 {
                     pRgbColorFaceLight = new RgbColorClass();

@@ -267,8 +267,8 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     if (curCell != null)
                     {
                         double diffVal = rowTotal - oldSumVal;
-                        double newMoth = curCell.DoubleValue + diffVal;
-                        curCell.Text = newMoth.ToString("0.00");
+                        double newMonth = curCell.DoubleValue + diffVal;
+                        curCell.Text = newMonth.ToString("0.00");
 
                         if (curCell.DoubleValue <= 0.0) curCell.Text = string.Empty;
                     }
@@ -280,46 +280,46 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 || (e.Col == (C_FIRST_CLASS_COLIDX + 1) + 4)
                 || (e.Col == (C_FIRST_CLASS_COLIDX + 1) + 8)))// 合计
             {
-                double dgMothTotal = 0.0;
-                double rowTotal = 0.0;
+                double colTotal = 0.0;
+                double monthTotal = 0.0;
                 for (int idx = 0; idx <= m_EndFaceRowIdx; idx++)
                 {
                     FlexCell.Cell curCell = InputGrid.Cell(idx, e.Col);
                     if ((curCell != null) && (curCell.Text != string.Empty))
                     {
-                        dgMothTotal += curCell.DoubleValue;
+                        colTotal += curCell.DoubleValue;
                     }
 
                     curCell = InputGrid.Cell(idx, 16);
                     if ((curCell != null) && (curCell.Text != string.Empty))
                     {
-                        rowTotal += curCell.DoubleValue;
+                        monthTotal += curCell.DoubleValue;
                     }
                 }
 
                 FlexCell.Cell totalCell = InputGrid.Cell(m_EndFaceRowIdx + 1, e.Col);
                 if (totalCell != null)
                 {
-                    if (dgMothTotal <= 0.0)
+                    if (colTotal <= 0.0)
                     {
                         totalCell.Text = string.Empty;
                     }
-                    else if (dgMothTotal > 0.0)
+                    else if (colTotal > 0.0)
                     {
-                        totalCell.Text = dgMothTotal.ToString("0.00");
+                        totalCell.Text = colTotal.ToString("0.00");
                     }
                 }
 
                 totalCell = InputGrid.Cell(m_EndFaceRowIdx + 1, 16);
                 if (totalCell != null)
                 {
-                    if (rowTotal <= 0.0)
+                    if (monthTotal <= 0.0)
                     {
                         totalCell.Text = string.Empty;
                     }
-                    else if (rowTotal > 0.0)
+                    else if (monthTotal > 0.0)
                     {
-                        totalCell.Text = rowTotal.ToString("0.00");
+                        totalCell.Text = monthTotal.ToString("0.00");
                     }
                 }
             }
@@ -418,9 +418,9 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 // 如果实际工作面比表格原有空行要少就删除多余的预留行，工作面比预留行要多则补充
                 if (m_CurDailyRptInfo.AllDailyRptItemList.Count + teamBlankCount < sheetBlankRowCount)
                 {
-                    int delBlanCount = sheetBlankRowCount - m_CurDailyRptInfo.AllDailyRptItemList.Count - teamBlankCount;
+                    int delBlankCount = sheetBlankRowCount - m_CurDailyRptInfo.AllDailyRptItemList.Count - teamBlankCount;
                     int delStartRow = C_FILL_DATA_ROWIDX + m_CurDailyRptInfo.AllDailyRptItemList.Count + teamBlankCount;
-                    for (int idx = 0; idx < delBlanCount; idx++)
+                    for (int idx = 0; idx < delBlankCount; idx++)
                     {
                         InputGrid.Row(delStartRow).Delete();
                     }
@@ -505,7 +505,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         curCell = InputGrid.Cell(curRowIndx, C_FACENAME_COLIDX);
                         if (curCell != null) curCell.Text = ((WorkFaceBaseInfo)dugFaceList[dugFaceCode]).WorkFaceName;
 
-                        SortedList<int, bool> pointodClassDug = new SortedList<int, bool>();
+                        SortedList<int, bool> classHasLogList = new SortedList<int, bool>();
                         double rowTotal = 0.0;
                         foreach (int classIdx in m_ClassIdxColIdxList.Keys)
                         {
@@ -513,7 +513,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
 
                             if (!comDugFace.DayDugInfoList.ContainsKey(classIdx))
                             {
-                                pointodClassDug.Add(classLgCol, false);
+                                classHasLogList.Add(classLgCol, false);
                             }
                             else
                             {
@@ -549,7 +549,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                                 }
 
                                 rowTotal += classDugLog.DugLength;
-                                pointodClassDug.Add(classLgCol, true);
+                                classHasLogList.Add(classLgCol, true);
                             }
                         }
 
@@ -565,24 +565,24 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         curCell = InputGrid.Cell(curRowIndx, 16);
                         if (curCell != null)
                         {
-                            if (comDugFace.MothDugLength > 0.0)
+                            if (comDugFace.MonthDugLength > 0.0)
                             {
-                                curCell.Text = comDugFace.MothDugLength.ToString("0.00");
+                                curCell.Text = comDugFace.MonthDugLength.ToString("0.00");
                             }
                         }
 
-                        KeyValuePair<int, SortedList<int, bool>> tmpRowList = new KeyValuePair<int, SortedList<int, bool>>(curRowIndx, pointodClassDug);
+                        KeyValuePair<int, SortedList<int, bool>> tmpRowList = new KeyValuePair<int, SortedList<int, bool>>(curRowIndx, classHasLogList);
                         m_DugFaceRowIdxList.Add(((WorkFaceBaseInfo)comDugFace.DugFaceInfo).WorkFaceCode, tmpRowList);
 
                         // 当天还没有新日志时，锁定已填写的班次，放开后续班次
                         if (!comDugFace.HasNewLog)
                         {
-                            FlexCell.Range panduanRange = null;
+                            FlexCell.Range classRange = null;
                             int findLockClassIdx = -1;
                             bool isAllBlank = true;
-                            for (int nCnt = pointodClassDug.Count - 1; nCnt >= 0; nCnt--)
+                            for (int nCnt = classHasLogList.Count - 1; nCnt >= 0; nCnt--)
                             {
-                                bool isEdit = pointodClassDug.Values[nCnt];
+                                bool isEdit = classHasLogList.Values[nCnt];
                                 if (isEdit)
                                 {
                                     isAllBlank = false;
@@ -594,21 +594,21 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                             if (findLockClassIdx > 0)
                             {
                                 if (findLockClassIdx == 2)
-                                    panduanRange = InputGrid.Range(tmpRowList.Key, 3, tmpRowList.Key, 10);
+                                    classRange = InputGrid.Range(tmpRowList.Key, 3, tmpRowList.Key, 10);
                                 else
                                 {
                                     if (findLockClassIdx == 1)
                                     {
-                                        panduanRange = InputGrid.Range(tmpRowList.Key, 7, tmpRowList.Key, 10);
-                                        panduanRange.Locked = false;
-                                        panduanRange.BackColor = CEditInputRangeColor;
-                                        panduanRange = InputGrid.Range(tmpRowList.Key, 3, tmpRowList.Key, 6);
+                                        classRange = InputGrid.Range(tmpRowList.Key, 7, tmpRowList.Key, 10);
+                                        classRange.Locked = false;
+                                        classRange.BackColor = CEditInputRangeColor;
+                                        classRange = InputGrid.Range(tmpRowList.Key, 3, tmpRowList.Key, 6);
                                     }
                                 }
 
-                                panduanRange.Locked = true;
-                                panduanRange.BackColor = CNoInputRangeColor;
-                                m_NoInputRangeList.Add(panduanRange);
+                                classRange.Locked = true;
+                                classRange.BackColor = CNoInputRangeColor;
+                                m_NoInputRangeList.Add(classRange);
                                 SheetAllowUpdate = true; // 允许编辑标志
                             }
                             else
@@ -617,11 +617,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                                 {
                                     if (findLockClassIdx == 0)
                                     {
-                                        panduanRange = InputGrid.Range(tmpRowList.Key, 3, tmpRowList.Key, 6);
-                                        panduanRange.Locked = false;
-                                        panduanRange.BackColor = CEditInputRangeColor;
+                                        classRange = InputGrid.Range(tmpRowList.Key, 3, tmpRowList.Key, 6);
+                                        classRange.Locked = false;
+                                        classRange.BackColor = CEditInputRangeColor;
 
-                                        m_InputRangeList.Add(panduanRange);
+                                        m_InputRangeList.Add(classRange);
                                     }
 
                                     SheetAllowUpdate = true; // 允许编辑标志
@@ -630,10 +630,10 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         }
                         else
                         {
-                            FlexCell.Range panduanRange = InputGrid.Range(curRowIndx, 3, curRowIndx, 14);
-                            panduanRange.Locked = true;
-                            panduanRange.BackColor = CNoInputRangeColor;
-                            m_NoInputRangeList.Add(panduanRange);
+                            FlexCell.Range classRange = InputGrid.Range(curRowIndx, 3, curRowIndx, 14);
+                            classRange.Locked = true;
+                            classRange.BackColor = CNoInputRangeColor;
+                            m_NoInputRangeList.Add(classRange);
 
                             isBlankLog = false;
                         }
@@ -644,8 +644,8 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     int mergeRowCnt = dugFaceList.Count == 0 ? 1 : dugFaceList.Count;
                     if (dugFaceList.Count == 0)// 区队下没有有效的掘进面就不能填写数据了
                     {
-                        FlexCell.Range panduanRange = InputGrid.Range(rowIdxTmp, 3, rowIdxTmp, 14);
-                        m_NoInputRangeList.Add(panduanRange);
+                        FlexCell.Range classRange = InputGrid.Range(rowIdxTmp, 3, rowIdxTmp, 14);
+                        m_NoInputRangeList.Add(classRange);
                     }
 
                     fillRange = InputGrid.Range(rowIdxTmp, 1, rowIdxTmp + mergeRowCnt - 1, 1);
@@ -789,12 +789,12 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 }
 
                 //月累计合计
-                double sumOfMoth = 0.0;
+                double sumOfMonth = 0.0;
                 if (!m_IsLoadFinish)// 装载时取数据库中的月累计
                 {
                     foreach (DugFaceLogDailyRptItemInfo dgLogRptItem in m_CurDailyRptInfo.AllDailyRptItemList.Values)
                     {
-                        sumOfMoth += dgLogRptItem.MothDugLength;
+                        sumOfMonth += dgLogRptItem.MonthDugLength;
                     }
                 }
                 else if (m_IsLoadFinish) // 表格已经初始化完成
@@ -802,16 +802,16 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     for (int idx = C_FILL_DATA_ROWIDX; idx <= m_EndFaceRowIdx; idx++)
                     {
                         curCell = InputGrid.Cell(idx, 16);
-                        if (curCell != null) sumOfMoth += curCell.DoubleValue;
+                        if (curCell != null) sumOfMonth += curCell.DoubleValue;
                     }
                 }
 
                 curCell = InputGrid.Cell(m_EndFaceRowIdx + 1, 16);
-                if ((curCell != null) && (sumOfMoth > 0.0))
+                if ((curCell != null) && (sumOfMonth > 0.0))
                 {
-                    curCell.Text = sumOfMoth.ToString("0.00");
+                    curCell.Text = sumOfMonth.ToString("0.00");
                 }
-                else if ((curCell != null) && (sumOfMoth <= 0.0))
+                else if ((curCell != null) && (sumOfMonth <= 0.0))
                 {
                     curCell.Text = string.Empty;
                 }
@@ -894,61 +894,61 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
 
                     curFaceLogInfo.NewDailyLogList.Clear();
                     // 遍历班次及单元格
-                    foreach (int cellClassIdx in classModifyList.Keys)
+                    foreach (int classStCol in classModifyList.Keys)
                     {
                         // 取得班次编号索引和工作面的起始列
                         int classIdx = 0;
-                        string classTemp = string.Empty;
+                        string className = string.Empty;
                         bool isCellModify = false;
-                        foreach (int columnIcat in m_ClassIdxColIdxList.Keys)
+                        foreach (int classKey in m_ClassIdxColIdxList.Keys)
                         {
-                            KeyValuePair<int, string> colClassInfo = m_ClassIdxColIdxList[columnIcat];
-                            if (colClassInfo.Key == cellClassIdx)
+                            KeyValuePair<int, string> colClassInfo = m_ClassIdxColIdxList[classKey];
+                            if (colClassInfo.Key == classStCol)
                             {
-                                classIdx = columnIcat;
-                                colClassInfo = m_ClassIdxColIdxList[columnIcat];
-                                classTemp = colClassInfo.Value;
+                                classIdx = classKey;
+                                colClassInfo = m_ClassIdxColIdxList[classKey];
+                                className = colClassInfo.Value;
 
-                                isCellModify = classModifyList[cellClassIdx];
+                                isCellModify = classModifyList[classStCol];
                                 break;
                             }
                         }
 
                         // 读取数据 - 班内出勤人数施工长度当前工序下一工序
-                        int personOftCount = 0;
+                        int taskIdx = 0;
                         int dugWorkPerson = 0;
-                        curCell = InputGrid.Cell(dugFaceRow, cellClassIdx);
+                        curCell = InputGrid.Cell(dugFaceRow, classStCol);
                         if (curCell != null)
                             dugWorkPerson = curCell.IntegerValue;
 
-                        curCell = InputGrid.Cell(dugFaceRow, cellClassIdx + 1);
+                        curCell = InputGrid.Cell(dugFaceRow, classStCol + 1);
                         double dugClassLength = 0.0;
                         if ((curCell != null) && (curCell.Text != ""))
                             double.TryParse(curCell.Text, out dugClassLength);
 
                         EnumDugTaskType curTaskType = EnumDugTaskType.WFM_DUGTASK_UNKOWN;
-                        curCell = InputGrid.Cell(dugFaceRow, cellClassIdx + 2);
+                        curCell = InputGrid.Cell(dugFaceRow, classStCol + 2);
                         if ((curCell != null) && (curCell.Text != ""))
                         {
-                            personOftCount = m_DugTaskList.IndexOfValue(curCell.Text);
-                            if (personOftCount != -1)
-                                curTaskType = (EnumDugTaskType)Convert.ToInt32(m_DugTaskList.Keys[personOftCount]);
+                            taskIdx = m_DugTaskList.IndexOfValue(curCell.Text);
+                            if (taskIdx != -1)
+                                curTaskType = (EnumDugTaskType)Convert.ToInt32(m_DugTaskList.Keys[taskIdx]);
                         }
 
                         EnumDugTaskType nextTaskType = EnumDugTaskType.WFM_DUGTASK_UNKOWN;
-                        curCell = InputGrid.Cell(dugFaceRow, cellClassIdx + 3);
+                        curCell = InputGrid.Cell(dugFaceRow, classStCol + 3);
                         if ((curCell != null) && (curCell.Text != ""))
                         {
-                            personOftCount = m_DugTaskList.IndexOfValue(curCell.Text);
-                            if (personOftCount != -1)
-                                nextTaskType = (EnumDugTaskType)Convert.ToInt32(m_DugTaskList.Keys[personOftCount]);
+                            taskIdx = m_DugTaskList.IndexOfValue(curCell.Text);
+                            if (taskIdx != -1)
+                                nextTaskType = (EnumDugTaskType)Convert.ToInt32(m_DugTaskList.Keys[taskIdx]);
                         }
-                        string memoteText = string.Empty;
+                        string remarkText = string.Empty;
                         curCell = InputGrid.Cell(dugFaceRow, InputGrid.Cols - 1);
                         if ((curCell != null) && (curCell.Text != ""))
-                            memoteText = curCell.Text;
+                            remarkText = curCell.Text;
 
-                        DugLogTempInfo tmpDugLogInfo = new DugLogTempInfo(curDugFaceInfo, m_CurDailyRptInfo.SelectDate, classIdx, dugClassLength, curTaskType, memoteText);
+                        DugLogTempInfo tmpDugLogInfo = new DugLogTempInfo(curDugFaceInfo, m_CurDailyRptInfo.SelectDate, classIdx, dugClassLength, curTaskType, remarkText);
                         tmpDugLogInfo.WorkPerson = dugWorkPerson;
                         tmpDugLogInfo.NextTaskType = nextTaskType;
                         if (isCellModify) // 修改原有数据
@@ -956,7 +956,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                             WFMDugLogInfo changeDugLogInfo = curFaceLogInfo.DayDugInfoList[classIdx];
                             if (changeDugLogInfo.IsChecked)
                             {
-                                errorMessage += "\"" + ((WorkFaceBaseInfo)curDugFaceInfo).WorkFaceName + m_CurDailyRptInfo.SelectDate.ToString(C_DATE_FORMAT) + classTemp + "的施工记录已经被地测部门测量校验,不能再修改,";
+                                errorMessage += "\"" + ((WorkFaceBaseInfo)curDugFaceInfo).WorkFaceName + m_CurDailyRptInfo.SelectDate.ToString(C_DATE_FORMAT) + className + "的施工记录已经被地测部门测量校验,不能再修改,";
                             }
                             else
                             {
@@ -1074,7 +1074,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     {
                         uploadCount += 1;
                         DugLogTempInfo dugLogTempInfo = curFaceLogInfo.NewDailyLogList[classIdx];
-                        string classTemp = m_ClassIdxColIdxList[classIdx].Value;
+                        string className = m_ClassIdxColIdxList[classIdx].Value;
                         if (!dugLogTempInfo.IsNewDugLog)
                         {
                             // 修改日志信息
@@ -1087,7 +1087,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                             dugFaceLogInfo.NextTaskType = dugLogTempInfo.NextTaskType;
                             execState = dugFaceLogInfo.SaveToDB(m_CurUserInfo.UserLoginID);
                             if (!execState) throw new Exception("修改\"" + ((WorkFaceBaseInfo)validDugFaceInfo).WorkFaceName +
-                                "\"" + classTemp + "的施工日志失败");
+                                "\"" + className + "的施工日志失败");
                         }
                         else
                         {

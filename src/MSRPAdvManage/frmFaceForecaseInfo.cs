@@ -458,7 +458,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                                 ForecastInfo.OtherStatus = otherStatus;
                             }
                             if (hasModifyFlag)
-                                if (ForecastInfo.UpateData()) flag = true; else errFlag = true;//更改数据
+                                if (ForecastInfo.UpdateData()) flag = true; else errFlag = true;//更改数据
                         }
                         else
                         {
@@ -674,11 +674,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 cell = gridForecastInfo.Cell(nRow, nCol);
                 if (cell != null)
                 {
-                    string LoseThick = cell.Text;
+                    string LooseThick = cell.Text;
                     if (cell.DoubleValue <= 0)
-                        LoseThick = "";
+                        LooseThick = "";
 
-                    if (LoseThick != cell.Tag)
+                    if (LooseThick != cell.Tag)
                         bModify = true;
                 }
                 if (bModify)

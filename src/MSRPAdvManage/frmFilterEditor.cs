@@ -37,13 +37,13 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             LoadAllFilterItemDictToUI();
 
             // 获取已选过滤字段字典
-            m_SeletFilterItemDict = GetSelectFilterItemDict(m_OldChsDisplayFilter, m_AllFilterItemDict);
+            m_SelectFilterItemDict = GetSelectFilterItemDict(m_OldChsDisplayFilter, m_AllFilterItemDict);
 
             // 将已选字段设置到UI
             LoadSelectFilterStringToUI();
 
             // 返回新UI过滤字符串
-            txtFilterExpress.Text = GetChsDisplayFilterString(m_SeletFilterItemDict);
+            txtFilterExpress.Text = GetChsDisplayFilterString(m_SelectFilterItemDict);
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         }
         public string NewEnDisplayFilter
         {
-            get { return GetEnDisplayFilterString(m_SeletFilterItemDict, m_AllFilterItemDict); }
+            get { return GetEnDisplayFilterString(m_SelectFilterItemDict, m_AllFilterItemDict); }
         }
 
         #region 内部方法函数
@@ -331,14 +331,14 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         {
             try
             {
-                List<KeyValuePair<string, KeyValuePair<string, Type>>> SelectFilterItemKeys = new List<KeyValuePair<string, KeyValuePair<string, Type>>>(m_SeletFilterItemDict.Keys);
+                List<KeyValuePair<string, KeyValuePair<string, Type>>> SelectFilterItemKeys = new List<KeyValuePair<string, KeyValuePair<string, Type>>>(m_SelectFilterItemDict.Keys);
                 foreach (KeyValuePair<string, KeyValuePair<string, Type>> skey in SelectFilterItemKeys)
                 {
                     string strChsName = skey.Key;
                     string strEnName = skey.Value.Key;
                     Type ColType = skey.Value.Value;
 
-                    object objValue = m_SeletFilterItemDict[skey];
+                    object objValue = m_SelectFilterItemDict[skey];
 
                     if (m_CheckBoxControlDict.ContainsKey(strChsName))
                     {
@@ -398,34 +398,34 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 KeyValuePair<string, KeyValuePair<string, Type>> objKey = new KeyValuePair<string, KeyValuePair<string, Type>>(strChsName, new KeyValuePair<string, Type>(strEnName, ColType));
                 if (chkName.CheckState == CheckState.Checked)
                 {
-                    if (!m_SeletFilterItemDict.ContainsKey(objKey) && m_AllFilterItemDict.ContainsKey(objKey))
+                    if (!m_SelectFilterItemDict.ContainsKey(objKey) && m_AllFilterItemDict.ContainsKey(objKey))
                     {
                         if (ColType != typeof(DateTime))
                         {
                             ComboBox cboValue = (ComboBox)m_ValueControlDict[strChsName];
-                            m_SeletFilterItemDict.Add(objKey, cboValue.Text.Trim());
+                            m_SelectFilterItemDict.Add(objKey, cboValue.Text.Trim());
                             cboValue.Enabled = true;
                         }
                         else
                         {
                             DateTimePicker datValue = (DateTimePicker)m_ValueControlDict[strChsName];
-                            m_SeletFilterItemDict.Add(objKey, datValue.Value.ToString("yyyy-MM-dd HH:mm:ss"));
+                            m_SelectFilterItemDict.Add(objKey, datValue.Value.ToString("yyyy-MM-dd HH:mm:ss"));
                             datValue.Enabled = true;
                         }
                     }
                 }
                 else
                 {
-                    if (m_SeletFilterItemDict.ContainsKey(objKey))
+                    if (m_SelectFilterItemDict.ContainsKey(objKey))
                     {
-                        m_SeletFilterItemDict.Remove(objKey);
+                        m_SelectFilterItemDict.Remove(objKey);
                         Control ctlValue = m_ValueControlDict[strChsName];
                         ctlValue.Enabled = false;
                     }
                 }
 
                 // 返回新UI过滤字符串
-                txtFilterExpress.Text = GetChsDisplayFilterString(m_SeletFilterItemDict);
+                txtFilterExpress.Text = GetChsDisplayFilterString(m_SelectFilterItemDict);
             }
             catch
             {
@@ -446,11 +446,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 CheckBox chkName = m_CheckBoxControlDict[strChsName];
                 Type ColType = (Type)chkName.Tag;
                 KeyValuePair<string, KeyValuePair<string, Type>> objKey = new KeyValuePair<string, KeyValuePair<string, Type>>(strChsName, new KeyValuePair<string, Type>(strEnName, ColType));
-                if (m_SeletFilterItemDict.ContainsKey(objKey))
+                if (m_SelectFilterItemDict.ContainsKey(objKey))
                 {
-                    m_SeletFilterItemDict[objKey] = strValue;
+                    m_SelectFilterItemDict[objKey] = strValue;
                     // 返回新UI过滤字符串
-                    txtFilterExpress.Text = GetChsDisplayFilterString(m_SeletFilterItemDict);
+                    txtFilterExpress.Text = GetChsDisplayFilterString(m_SelectFilterItemDict);
                 }
             }
             catch
@@ -471,11 +471,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 CheckBox chkName = m_CheckBoxControlDict[strChsName];
                 Type ColType = (Type)chkName.Tag;
                 KeyValuePair<string, KeyValuePair<string, Type>> objKey = new KeyValuePair<string, KeyValuePair<string, Type>>(strChsName, new KeyValuePair<string, Type>(strEnName, ColType));
-                if (m_SeletFilterItemDict.ContainsKey(objKey))
+                if (m_SelectFilterItemDict.ContainsKey(objKey))
                 {
-                    m_SeletFilterItemDict[objKey] = strValue;
+                    m_SelectFilterItemDict[objKey] = strValue;
                     // 返回新UI过滤字符串
-                    txtFilterExpress.Text = GetChsDisplayFilterString(m_SeletFilterItemDict);
+                    txtFilterExpress.Text = GetChsDisplayFilterString(m_SelectFilterItemDict);
                 }
             }
             catch
@@ -488,7 +488,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         #region 内部全局变量
 
         private Dictionary<KeyValuePair<string, KeyValuePair<string, Type>>, List<object>> m_AllFilterItemDict = null;
-        private Dictionary<KeyValuePair<string, KeyValuePair<string, Type>>, object> m_SeletFilterItemDict = new Dictionary<KeyValuePair<string, KeyValuePair<string, Type>>, object>();
+        private Dictionary<KeyValuePair<string, KeyValuePair<string, Type>>, object> m_SelectFilterItemDict = new Dictionary<KeyValuePair<string, KeyValuePair<string, Type>>, object>();
         private string m_OldChsDisplayFilter = "";
         private string m_NewChsDisplayFilter = "";
         private Dictionary<string, CheckBox> m_CheckBoxControlDict = new Dictionary<string, CheckBox>();

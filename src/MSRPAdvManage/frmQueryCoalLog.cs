@@ -45,9 +45,9 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         private System.Windows.Forms.ComboBox cboWorkFace;
 
         //工作面字典
-        private SortedList<string, string> m_CoalFaceIDAndName = new SortedList<string, string>();
+        private SortedList<string, string> m_CoalFaceNameAndID = new SortedList<string, string>();
         //采煤队字典
-        private SortedList<string, string> m_CoalTeamIDAndName = new SortedList<string, string>();
+        private SortedList<string, string> m_CoalTeamNameAndID = new SortedList<string, string>();
         //绑定数据源
         private BindingSource BDS = new BindingSource();
         private DataSet ds = new DataSet();
@@ -485,9 +485,9 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         string strID = myRead.GetString(0);
                         string strName = myRead.GetString(1);
                         pComboBox.Items.Add(strName);
-                        if (!m_CoalFaceIDAndName.Keys.Contains(strName))
+                        if (!m_CoalFaceNameAndID.Keys.Contains(strName))
                         {
-                            m_CoalFaceIDAndName.Add(strName, strID);
+                            m_CoalFaceNameAndID.Add(strName, strID);
                         }
                     }
                 }
@@ -523,9 +523,9 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         string strID = myRead.GetInt32(0).ToString();
                         string strName = myRead.GetString(1);
                         pComboBox.Items.Add(strName);
-                        if (!m_CoalTeamIDAndName.Keys.Contains(strName))
+                        if (!m_CoalTeamNameAndID.Keys.Contains(strName))
                         {
-                            m_CoalTeamIDAndName.Add(strName, strID);
+                            m_CoalTeamNameAndID.Add(strName, strID);
                         }
                     }
                 }
@@ -691,40 +691,40 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         {
             try
             {
-                string sqlStr = "A.CoalFaceID<>''";
+                string strSqlCondition = "A.CoalFaceID<>''";
                 List<SqlParameter> parameters = new List<SqlParameter>();
                 if (chkCoalTeam.Checked && cmbCoalTeam.SelectedIndex != -1)
                 {
                     string coalTeamName = cmbCoalTeam.Text;
-                    string coalTeamID = m_CoalTeamIDAndName[coalTeamName].ToString();
+                    string coalTeamID = m_CoalTeamNameAndID[coalTeamName].ToString();
                     int TeamID = Convert.ToInt32(coalTeamID);
-                    sqlStr += " and B.CoalTeamID = @CoalTeamID";
+                    strSqlCondition += " and B.CoalTeamID = @CoalTeamID";
                     parameters.Add(new SqlParameter("@CoalTeamID", TeamID));
                 }
                 if (chkCoalDateFrom.Checked)
                 {
-                    sqlStr += " AND A.CoalDate>=@CoalDateFrom";
+                    strSqlCondition += " AND A.CoalDate>=@CoalDateFrom";
                     parameters.Add(new SqlParameter("@CoalDateFrom", dtpCoalDateFrom.Value.Date));
                 }
                 if (chkCoalDateTo.Checked)
                 {
-                    sqlStr += " AND A.CoalDate<=@CoalDateTo";
+                    strSqlCondition += " AND A.CoalDate<=@CoalDateTo";
                     parameters.Add(new SqlParameter("@CoalDateTo", dtpCoalDateTo.Value.Date));
                 }
                 if (chkWorkFace.Checked && cboWorkFace.SelectedIndex != -1)
                 {
-                    string strEquip = cboWorkFace.Text;
-                    string equipid = m_CoalFaceIDAndName[strEquip].ToString();
-                    sqlStr += " And A.CoalFaceID=@CoalFaceID";
-                    parameters.Add(new SqlParameter("@CoalFaceID", equipid));
+                    string strFaceName = cboWorkFace.Text;
+                    string faceID = m_CoalFaceNameAndID[strFaceName].ToString();
+                    strSqlCondition += " And A.CoalFaceID=@CoalFaceID";
+                    parameters.Add(new SqlParameter("@CoalFaceID", faceID));
                 }
 
                 string strCoalLog_Layer = ZipClassName.GetLayerFullName(EnumLayerName.E_CoalLog);
                 string strCoalClass_Layer = ZipClassName.GetLayerFullName(EnumLayerName.E_CoalClass);
                 string strCoalFace_Layer = ZipClassName.GetLayerFullName(EnumLayerName.E_CoalFace);
-                string sqlStr_CoalLog = @"SELECT a.CoalLogID,c.CoalFaceName,a.CoalDate,a.CoalClassID,b.CoalClassName,b.CoalTeamID,a.CoalFaceID,Convert(Float,a.MTunLength,0) as MTunLength,a.WTunLength ,a.TotalMLength,a.TotalWLength FROM "
-                    + strCoalLog_Layer + " a, " + strCoalClass_Layer + " b, " + strCoalFace_Layer + @" c WHERE a.CoalClassID=b.CoalClassID  AND a.CoalFaceID=c.CoalFaceID AND  " + sqlStr + " ORDER BY a.CoalDate Desc";
-                ds = ExecSql(sqlStr_CoalLog, "CoalLog", parameters.ToArray());
+                string sqlStr = @"SELECT a.CoalLogID,c.CoalFaceName,a.CoalDate,a.CoalClassID,b.CoalClassName,b.CoalTeamID,a.CoalFaceID,Convert(Float,a.MTunLength,0) as MTunLength,a.WTunLength ,a.TotalMLength,a.TotalWLength FROM "
+                    + strCoalLog_Layer + " a, " + strCoalClass_Layer + " b, " + strCoalFace_Layer + @" c WHERE a.CoalClassID=b.CoalClassID  AND a.CoalFaceID=c.CoalFaceID AND  " + strSqlCondition + " ORDER BY a.CoalDate Desc";
+                ds = ExecSql(sqlStr, "CoalLog", parameters.ToArray());
                 BDS.DataSource = ds.Tables["CoalLog"];
                 dgvCoalLog.DataSource = BDS;
                 bdNavigator.BindingSource = BDS;

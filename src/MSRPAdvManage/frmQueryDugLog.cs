@@ -180,7 +180,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 string pDugDayBillTableName = ZipClassName.GetLayerFullName(EnumLayerName.EnumStructDugDayBill);
                 string pDugFaceTableName = ZipClassName.GetLayerFullName(EnumLayerName.EnumStructDugFace);
                 string pDugClassTableName = ZipClassName.GetLayerFullName(EnumLayerName.EnumStructDugClass);
-                string pSqlCondition = "SELECT A.DugLogID, A.DugDate, A.DugFaceID, B.DugFaceName, B.DugFaceType," +
+                string pSql = "SELECT A.DugLogID, A.DugDate, A.DugFaceID, B.DugFaceName, B.DugFaceType," +
                               "C.DugTeamID, C.DugClassID, C.DugClassName,A.DugLength,CASE WHEN A.CurTaskType IS NULL THEN '未知' WHEN A.CurTaskType=0 THEN '未知' " +
                               " WHEN A.CurTaskType=1 THEN '掘进' WHEN A.CurTaskType=2 THEN '检修' " +
                               " WHEN A.CurTaskType=4 THEN '打钻' " +
@@ -190,7 +190,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                               " FROM " + pDugDayBillTableName + " A, " + pDugFaceTableName + " B, " + pDugClassTableName + " C " +
                               " WHERE A.DugFaceID=B.DugFaceID AND A.DugClassID=C.DugClassID " +
                               " ORDER BY A.DugFaceID ASC,A.DugLogID DESC";
-                DataSet pDataSet = WFMDBUtil.ExecSql(pSqlCondition, "MSRP_DugLogInfo");
+                DataSet pDataSet = WFMDBUtil.ExecSql(pSql, "MSRP_DugLogInfo");
                 m_BindingSource.DataSource = pDataSet.Tables["MSRP_DugLogInfo"];
                 dgvDugLog.DataSource = m_BindingSource;
                 bdNavigator.BindingSource = m_BindingSource;

@@ -34,7 +34,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.tlpDugFaceSetting = new System.Windows.Forms.TableLayoutPanel();
             this.label1 = new System.Windows.Forms.Label();
-            this.picDesignTnnnelSymbol = new System.Windows.Forms.PictureBox();
+            this.picDesignTunnelSymbol = new System.Windows.Forms.PictureBox();
             this.btnDesignTunnelSymbol = new System.Windows.Forms.Button();
             this.label2 = new System.Windows.Forms.Label();
             this.picConstructTunnelSymbol = new System.Windows.Forms.PictureBox();
@@ -99,7 +99,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             this.tabControl1.SuspendLayout();
             this.tabPage1.SuspendLayout();
             this.tlpDugFaceSetting.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.picDesignTnnnelSymbol)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.picDesignTunnelSymbol)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.picConstructTunnelSymbol)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.picDugBasePointSymbol)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.picMeasurePointSymbol)).BeginInit();
@@ -169,7 +169,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             this.tlpDugFaceSetting.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tlpDugFaceSetting.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 50F));
             this.tlpDugFaceSetting.Controls.Add(this.label1, 0, 0);
-            this.tlpDugFaceSetting.Controls.Add(this.picDesignTnnnelSymbol, 1, 0);
+            this.tlpDugFaceSetting.Controls.Add(this.picDesignTunnelSymbol, 1, 0);
             this.tlpDugFaceSetting.Controls.Add(this.btnDesignTunnelSymbol, 2, 0);
             this.tlpDugFaceSetting.Controls.Add(this.label2, 0, 1);
             this.tlpDugFaceSetting.Controls.Add(this.picConstructTunnelSymbol, 1, 1);
@@ -214,14 +214,14 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             this.label1.Text = "设计巷道显示符号";
             this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
-            // picDesignTnnnelSymbol
+            // picDesignTunnelSymbol
             // 
-            this.picDesignTnnnelSymbol.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.picDesignTnnnelSymbol.Location = new System.Drawing.Point(165, 4);
-            this.picDesignTnnnelSymbol.Name = "picDesignTnnnelSymbol";
-            this.picDesignTnnnelSymbol.Size = new System.Drawing.Size(206, 28);
-            this.picDesignTnnnelSymbol.TabIndex = 1;
-            this.picDesignTnnnelSymbol.TabStop = false;
+            this.picDesignTunnelSymbol.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.picDesignTunnelSymbol.Location = new System.Drawing.Point(165, 4);
+            this.picDesignTunnelSymbol.Name = "picDesignTunnelSymbol";
+            this.picDesignTunnelSymbol.Size = new System.Drawing.Size(206, 28);
+            this.picDesignTunnelSymbol.TabIndex = 1;
+            this.picDesignTunnelSymbol.TabStop = false;
             // 
             // btnDesignTunnelSymbol
             // 
@@ -908,7 +908,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             this.tabPage1.ResumeLayout(false);
             this.tlpDugFaceSetting.ResumeLayout(false);
             this.tlpDugFaceSetting.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.picDesignTnnnelSymbol)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.picDesignTunnelSymbol)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.picConstructTunnelSymbol)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.picDugBasePointSymbol)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.picMeasurePointSymbol)).EndInit();
@@ -946,7 +946,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         private System.Windows.Forms.TabPage tabPage3;
         private System.Windows.Forms.TableLayoutPanel tlpFilterSetting;
         private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.PictureBox picDesignTnnnelSymbol;
+        private System.Windows.Forms.PictureBox picDesignTunnelSymbol;
         private System.Windows.Forms.Button btnDesignTunnelSymbol;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.PictureBox picConstructTunnelSymbol;

@@ -62,7 +62,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 //掘进面维护相关显示
                 if (m_CurUserSettingInfo.DesignTunnelSymbol != null)
                 {
-                    MSRPAOMapUtil.DrawSymbolToPic(picDesignTnnnelSymbol, (ISymbol)m_CurUserSettingInfo.DesignTunnelSymbol);
+                    MSRPAOMapUtil.DrawSymbolToPic(picDesignTunnelSymbol, (ISymbol)m_CurUserSettingInfo.DesignTunnelSymbol);
                 }
                 if (m_CurUserSettingInfo.ConstructTunnelSymbol != null)
                 {
@@ -355,7 +355,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             try
             {
                 m_CurUserSettingInfo.DesignTunnelSymbol = frmLineSymbolEditor.EditSymbol(m_CurUserSettingInfo.DesignTunnelSymbol);
-                MSRPAOMapUtil.DrawSymbolToPic(picDesignTnnnelSymbol, (ISymbol)m_CurUserSettingInfo.DesignTunnelSymbol);
+                MSRPAOMapUtil.DrawSymbolToPic(picDesignTunnelSymbol, (ISymbol)m_CurUserSettingInfo.DesignTunnelSymbol);
             }
             catch
             {

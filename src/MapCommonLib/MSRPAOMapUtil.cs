@@ -23,7 +23,7 @@ namespace IXVOTEC.MSRP.MapCommonLib
 
         #region 符号的保存与读取
         /// <summary>
-        /// 取符号对象的实际类型名称 (如 "SimpleLineSymbolClass"), 与 LoadSymbolFromBlod 配对使用。
+        /// 取符号对象的实际类型名称 (如 "SimpleLineSymbolClass"), 与 LoadSymbolFromBlob 配对使用。
         /// 从渲染器或符号库得到的符号是 COM 包装对象, 其类型名不是符号类名, 所以按符号接口判断。
         /// </summary>
         public static string GetSymbolRealTypeNameByObject(ISymbol pSymbol)
@@ -42,7 +42,7 @@ namespace IXVOTEC.MSRP.MapCommonLib
         /// 把符号保存为字节数组 (经由 IPersistStream 写入内存 Blob 流)。
         /// </summary>
         /// <returns>符号为空或不能持久化时返回 null</returns>
-        public static byte[] SaveSymbolToBlod(ISymbol pSymbol)
+        public static byte[] SaveSymbolToBlob(ISymbol pSymbol)
         {
             IPersistStream pPersist = pSymbol as IPersistStream;
             if (pPersist == null) return null;
@@ -57,12 +57,12 @@ namespace IXVOTEC.MSRP.MapCommonLib
         /// <summary>
         /// 由字节数组和类型名称读回符号。
         /// </summary>
-        /// <param name="SymbolBlod">SaveSymbolToBlod 得到的字节数组</param>
+        /// <param name="SymbolBlob">SaveSymbolToBlob 得到的字节数组</param>
         /// <param name="SymbolTypeName">GetSymbolRealTypeNameByObject 得到的类型名称</param>
         /// <returns>符号对象; 数据为空、类型未知或数据损坏时返回 null</returns>
-        public static object LoadSymbolFromBlod(byte[] SymbolBlod, string SymbolTypeName)
+        public static object LoadSymbolFromBlob(byte[] SymbolBlob, string SymbolTypeName)
         {
-            if (SymbolBlod == null || SymbolBlod.Length == 0 || string.IsNullOrEmpty(SymbolTypeName)) return null;
+            if (SymbolBlob == null || SymbolBlob.Length == 0 || string.IsNullOrEmpty(SymbolTypeName)) return null;
             try
             {
                 Type SymbolType = FindSymbolType(SymbolTypeName);
@@ -70,7 +70,7 @@ namespace IXVOTEC.MSRP.MapCommonLib
 
                 object pSymbol = Activator.CreateInstance(SymbolType);
                 IMemoryBlobStream pBlobStream = new MemoryBlobStreamClass();
-                ((IMemoryBlobStreamVariant)pBlobStream).ImportFromVariant(SymbolBlod);
+                ((IMemoryBlobStreamVariant)pBlobStream).ImportFromVariant(SymbolBlob);
                 ((IPersistStream)pSymbol).Load(pBlobStream);
                 return pSymbol;
             }

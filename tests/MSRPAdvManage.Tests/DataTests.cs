@@ -96,7 +96,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
             DugFaceLogDailyRptItemInfo Item = RptInfo.AllDailyRptItemList["D01"];
             Assert.Equal(new[] { 1, 2 }, Item.DayDugInfoList.Keys);
             Assert.Equal(5, Item.DayDugInfoList[1].DugLength);
-            Assert.Equal(12, Item.MothDugLength);
+            Assert.Equal(12, Item.MonthDugLength);
             Assert.False(Item.HasNewLog);
 
             // 前一天的日报：到第2班为止，D01后面还有新日志
@@ -104,7 +104,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
             Item = RptInfo.AllDailyRptItemList["D01"];
             Assert.Equal("早班", RptInfo.SelectClassName);
             Assert.Empty(Item.DayDugInfoList);
-            Assert.Equal(0, Item.MothDugLength);
+            Assert.Equal(0, Item.MonthDugLength);
             Assert.True(Item.HasNewLog);
         }
 
@@ -194,7 +194,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
             Forecast.CoalThick = 2.5;
             Assert.True(Forecast.InsertData());
             Forecast.OtherStatus = "正常";
-            Assert.True(Forecast.UpateData());
+            Assert.True(Forecast.UpdateData());
 
             Forecast = WFMFaceForecaseInfo.GetForecaseInfo("D01", WorkDate, "早班");
             Assert.NotEqual(-1, Forecast.RID);
@@ -203,7 +203,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage.Tests
             Assert.Equal("正常", Forecast.OtherStatus);
             Assert.Empty(WFMFaceForecaseInfo.GetForecaseInfoList(WorkDate, "中班"));
             Forecast.FaultStatus = "断层";
-            Assert.True(Forecast.UpateData());
+            Assert.True(Forecast.UpdateData());
             Assert.Equal("断层", WFMFaceForecaseInfo.GetForecaseInfoList(WorkDate, "早班")[0].FaultStatus);
 
             Assert.True(Forecast.DeleteData());
