@@ -824,7 +824,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         public static SortedList<int, string> GetCoalTeamIDNameList()
         {
             SortedList<int, string> CoalTeamIDNameList = new SortedList<int, string>();
-            string CoalTeamInfoTabName = ZipClassName.GetLayerFullName(EnumLayerName.采煤队表); ;
+            string CoalTeamInfoTabName = ZipClassName.GetLayerFullName(EnumLayerName.采煤队表);
             string SQLCmdTxt = "SELECT CoalTeamID AS BH, CoalTeamName AS MC FROM " + CoalTeamInfoTabName;
             string ConStr = MSRPBaseConfig.Instance.MSRPDBConnString;
             try

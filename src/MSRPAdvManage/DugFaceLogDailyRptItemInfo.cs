@@ -78,7 +78,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     m_DayDugInfoList = 
                         new SortedList<int, WFMDugLogInfo>();
                     //掘进日期字段
-                    string strDugDateField = "CONVERT(varchar(20),DugDate," + 112.ToString() + ")";
+                    string strDugDateField = "CONVERT(varchar(20),DugDate," + DugFaceLogDailyRptInfo.CSQLDateFormat.ToString() + ")";
                     //获取掘进日志表名称
                     string strDugLogLayerName = ZipClassName.GetLayerFullName(EnumLayerName.DUGLOG);
                     //获取掘进班次表名称
@@ -88,7 +88,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         +" AND A.DugClassID=B.DugClassID  AND B.Sequence<= @EndClassIndex";
                     SqlCommand cmd = new SqlCommand(strSql, cnn);
                     cmd.Parameters.AddWithValue("@DugFaceID", (object)m_DugFaceInfo.WorkFaceCode ?? DBNull.Value);
-                    cmd.Parameters.AddWithValue("@SelectDate", m_SelectDate.ToString("yyyyMMdd"));
+                    cmd.Parameters.AddWithValue("@SelectDate", m_SelectDate.ToString(DugFaceLogDailyRptInfo.CClientDateFormat));
                     cmd.Parameters.AddWithValue("@EndClassIndex", m_EndClassIndex);
                     cnn.Open();
                     SqlDataReader reader = cmd.ExecuteReader();

@@ -60,9 +60,6 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             try
             {
                 //打开工作面层
-                string WorkSectorLayerName = ZipClassName.GetLayerShortName(EnumLayerName.采区, strCoalSeamCode,
-                                                                                             EnumGeometryType.面图层,
-                                                                                             EnumLayerDatasetType.关系图层);
                 IFeatureLayer pFeatLayer = SdeGDBManager.FindFeatureLayerByNameFromSDE(EnumLayerName.采区, strCoalSeamCode,
                                                                                              EnumGeometryType.面图层,
                                                                                              EnumLayerDatasetType.关系图层);
@@ -139,7 +136,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 case esriGeometryType.esriGeometryPoint:    //画点
                     {
                         ISymbol pS;
-                        if (setSymbol == null | setSymbol == null)
+                        if (setSymbol == null)
                         {
                             ISimpleMarkerSymbol sms = new SimpleMarkerSymbolClass();
                             sms.Color = Gcolor;
@@ -159,7 +156,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 case esriGeometryType.esriGeometryPolyline: // 画线
                     {
                         ISymbol pS;
-                        if (setSymbol == null | setSymbol == null)
+                        if (setSymbol == null)
                         {
                             ISimpleLineSymbol sls = new SimpleLineSymbolClass();
                             sls.Color = Gcolor;
@@ -178,7 +175,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 case esriGeometryType.esriGeometryPolygon: //画面
                     {
                         ISymbol pS;
-                        if (setSymbol == null | setSymbol == null)
+                        if (setSymbol == null)
                         {
                             ISimpleFillSymbol sfs = new SimpleFillSymbolClass();
                             sfs.Color = Gcolor;
@@ -258,7 +255,6 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 IGraphicsContainer pGraphicsContainer = pActiveView.GraphicsContainer;
                 IArrowMarkerSymbol pArrowMarkerSymbol;
                 ISymbol pSymbol;
-                IPolyline pPolyline;
                 ILineElement pLineElement;
                 IElement pElement;
 
@@ -279,12 +275,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 pLineProperties.DecorationOnTop = true;
                 pSymbol = (ISymbol)pLineProperties;
 
-                pPolyline = pLine;
                 pLineElement = new LineElementClass();
                 pLineElement.Symbol = (ILineSymbol)pSymbol;
                 pElement = (IElement)pLineElement;
-                pElement.Geometry = pPolyline;
-                pGraphicsContainer.AddElement((IElement)pLineElement, 0);
+                pElement.Geometry = pLine;
+                pGraphicsContainer.AddElement(pElement, 0);
 
                 if (NeedRefresh) pActiveView.Refresh();
             }
@@ -305,7 +300,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             pLineElement.Symbol = pLineSymbol;
             IElement pElement = (IElement)pLineElement;
             pElement.Geometry = pPolyLine;
-            pGraphicsContainer.AddElement((IElement)pLineElement, 0);
+            pGraphicsContainer.AddElement(pElement, 0);
 
             if (NeedRefresh) pActiveView.Refresh();
         }
@@ -448,7 +443,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 pTxtElement.Geometry = pTextLabelLine;
                 IGraphicsContainer pGraphicsContainer;
                 pGraphicsContainer = pActiveView.GraphicsContainer;
-                pGraphicsContainer.AddElement((IElement)pText, 0);
+                pGraphicsContainer.AddElement(pTxtElement, 0);
 
                 pActiveView.Refresh();
             }
@@ -473,7 +468,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             {
                 pConn.Open();
                 SqlCommand pSqlCmd = new SqlCommand(SQLStr, pConn);
-                pSqlCmd.Parameters.AddWithValue("@CoalFaceID", (object)pCoalFaceInfo.WorkFaceCode ?? string.Empty);
+                pSqlCmd.Parameters.AddWithValue("@CoalFaceID", pCoalFaceInfo.WorkFaceCode ?? string.Empty);
                 SqlDataReader pRd = pSqlCmd.ExecuteReader();
                 if (pRd.Read() && !pRd.IsDBNull(0))
                 {

@@ -514,7 +514,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         SelectClassName = reader.GetString(1);
                         SelectClassIdx = reader.GetInt32(2);
                         reader.Close();
-                        SelectClassCmdText = "SELECT COUNT(*) FROM " + theWorkFaceLayerName + " WHERE IsFinish=" + 0.ToString();
+                        SelectClassCmdText = "SELECT COUNT(*) FROM " + theWorkFaceLayerName + " WHERE IsFinish=0";
                         myComm.CommandText = SelectClassCmdText;
                         Object theObj = myComm.ExecuteScalar();
                         int UnFinishDugFaceCount = (theObj == null || string.IsNullOrEmpty(theObj.ToString())) ? 0 : System.Convert.ToInt32(theObj);

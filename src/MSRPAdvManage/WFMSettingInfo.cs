@@ -147,11 +147,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
 
                     //读取设置信息
 
-                    string strSQL = "SELECT " + "WFMSetting" + " FROM " + strTable + " WHERE LoginID=@LoginID";
+                    string strSQL = "SELECT WFMSetting FROM " + strTable + " WHERE LoginID=@LoginID";
 
                     SqlCommand cmd = new SqlCommand(strSQL, conn);
 
-                    cmd.Parameters.AddWithValue("@LoginID", (object)UserLoginID ?? "");
+                    cmd.Parameters.AddWithValue("@LoginID", UserLoginID ?? "");
 
                     conn.Open();
 
@@ -273,12 +273,12 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     string strSQL = "";
                     string sqlQuery = "SELECT LoginID FROM " + strTable + " WHERE LoginID=@LoginID";
                     SqlCommand cmdDal = new SqlCommand(sqlQuery, conn);
-                    cmdDal.Parameters.AddWithValue("@LoginID", (object)this.m_UserLoginID ?? "");
+                    cmdDal.Parameters.AddWithValue("@LoginID", this.m_UserLoginID ?? "");
                     conn.Open();
                     object objLoginID = cmdDal.ExecuteScalar();
                     if (objLoginID != null && objLoginID.ToString() != "")
                     {
-                        strSQL = "UPDATE " + strTable + " SET " + "WFMSetting" + "=@WFMSetting" + " WHERE LoginID=@LoginID";
+                        strSQL = "UPDATE " + strTable + " SET WFMSetting=@WFMSetting WHERE LoginID=@LoginID";
                     }
                     else
                     {
@@ -623,7 +623,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         {   
             try
             {
-                byte[] bytes = null; ;
+                byte[] bytes = null;
                 IRgbColor pRgbColorLineLight = null;
                 IRgbColor pRgbColorLine = null;
                 IRgbColor pRgbColorPointLight = null;
@@ -941,7 +941,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         {
             ISimpleLineSymbol pSymbol;
             pSymbol = new SimpleLineSymbolClass();
-            pSymbol.Color = (IColor)pLineColor;
+            pSymbol.Color = pLineColor;
             pSymbol.Style = LineStyle;
             pSymbol.Width = LineWidth;
             return pSymbol;
@@ -959,11 +959,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             arrowMarkerSymbol = new ArrowMarkerSymbolClass();
             arrowMarkerSymbol.Style = esriArrowMarkerStyle.esriAMSPlain;
             arrowMarkerSymbol.Size = LineWidth * 5;
-            arrowMarkerSymbol.Color = (IColor)pArrowColor;
+            arrowMarkerSymbol.Color = pArrowColor;
 
             ICartographicLineSymbol cartoLineSymbol;
             cartoLineSymbol = new CartographicLineSymbolClass();
-            cartoLineSymbol.Color = (IColor)pLineColor;
+            cartoLineSymbol.Color = pLineColor;
             cartoLineSymbol.Width = LineWidth;
           
 
@@ -997,9 +997,9 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         {
             ISimpleMarkerSymbol pSymbol;
             pSymbol = new SimpleMarkerSymbolClass();
-            pSymbol.Color = (IColor)pPntColor;
+            pSymbol.Color = pPntColor;
             pSymbol.Outline = true;
-            pSymbol.OutlineColor = (IColor)pOutLineColor;
+            pSymbol.OutlineColor = pOutLineColor;
             pSymbol.Size = SymbolSize;
             pSymbol.Style = MarkerStyle;
             return pSymbol;
@@ -1014,11 +1014,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         {           
             ITextSymbol pSymbol;
             pSymbol = new TextSymbolClass();
-            pSymbol.Color = (IColor)pTextColor;
+            pSymbol.Color = pTextColor;
             pSymbol.Size = dblTextSize;
             pSymbol.HorizontalAlignment = esriTextHorizontalAlignment.esriTHACenter;
             pSymbol.VerticalAlignment = esriTextVerticalAlignment.esriTVATop;
-            return (ITextSymbol)pSymbol;           
+            return pSymbol;           
         }
 
         /// <summary>
@@ -1031,9 +1031,9 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         public static IFillSymbol GetCoalFaceFillSymbol(IRgbColor pFillColor, IRgbColor pOutLineColor, double SymbolSize, esriSimpleFillStyle FillStyle)
         {
             ISimpleFillSymbol pSymbol = new SimpleFillSymbolClass();
-            pSymbol.Color = (IColor)pFillColor;
+            pSymbol.Color = pFillColor;
             pSymbol.Outline.Width = SymbolSize;
-            pSymbol.Outline.Color = (IColor)pOutLineColor;
+            pSymbol.Outline.Color = pOutLineColor;
             pSymbol.Style = FillStyle;
             return pSymbol;
         }

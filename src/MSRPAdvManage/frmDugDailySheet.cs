@@ -120,10 +120,10 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
 
                 InputGrid.PageSetup.Landscape = true;
                 InputGrid.PageSetup.CenterHorizontally = false;
-                InputGrid.PageSetup.TopMargin = System.Convert.ToSingle(0.5);
-                InputGrid.PageSetup.BottomMargin = System.Convert.ToSingle(0.5);
-                InputGrid.PageSetup.LeftMargin = System.Convert.ToSingle(0.5);
-                InputGrid.PageSetup.RightMargin = System.Convert.ToSingle(0.5);
+                InputGrid.PageSetup.TopMargin = 0.5F;
+                InputGrid.PageSetup.BottomMargin = 0.5F;
+                InputGrid.PageSetup.LeftMargin = 0.5F;
+                InputGrid.PageSetup.RightMargin = 0.5F;
                 InputGrid.PrintPreview();
 
                 ProcessGridPrintCtrl(0, false);
@@ -503,7 +503,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         DugFaceLogDailyRptItemInfo comDugFace = CurRptInfo.AllDailyRptItemList[dugFaceCode];
 
                         curCell = InputGrid.Cell(curRowIndx, C_FACENAME_COLIDX);
-                        if (curCell != null) curCell.Text = ((WorkFaceBaseInfo)dugFaceList[dugFaceCode]).WorkFaceName;
+                        if (curCell != null) curCell.Text = dugFaceList[dugFaceCode].WorkFaceName;
 
                         SortedList<int, bool> classHasLogList = new SortedList<int, bool>();
                         double rowTotal = 0.0;
@@ -521,10 +521,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                                 curCell = InputGrid.Cell(curRowIndx, classLgCol);
                                 if ((curCell != null) && (classDugLog.WorkPerson > 0))
                                 {
-                                    if (curCell != null)
-                                    {
-                                        curCell.Text = classDugLog.WorkPerson.ToString();
-                                    }
+                                    curCell.Text = classDugLog.WorkPerson.ToString();
 
                                     curCell = InputGrid.Cell(curRowIndx, classLgCol + 1);
                                     if (curCell != null)
@@ -572,7 +569,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         }
 
                         KeyValuePair<int, SortedList<int, bool>> tmpRowList = new KeyValuePair<int, SortedList<int, bool>>(curRowIndx, classHasLogList);
-                        m_DugFaceRowIdxList.Add(((WorkFaceBaseInfo)comDugFace.DugFaceInfo).WorkFaceCode, tmpRowList);
+                        m_DugFaceRowIdxList.Add(comDugFace.DugFaceInfo.WorkFaceCode, tmpRowList);
 
                         // 当天还没有新日志时，锁定已填写的班次，放开后续班次
                         if (!comDugFace.HasNewLog)
@@ -594,7 +591,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                             if (findLockClassIdx > 0)
                             {
                                 if (findLockClassIdx == 2)
-                                    classRange = InputGrid.Range(tmpRowList.Key, 3, tmpRowList.Key, 10);
+                                    classRange = InputGrid.Range(tmpRowList.Key, C_FIRST_CLASS_COLIDX, tmpRowList.Key, 10);
                                 else
                                 {
                                     if (findLockClassIdx == 1)
@@ -602,7 +599,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                                         classRange = InputGrid.Range(tmpRowList.Key, 7, tmpRowList.Key, 10);
                                         classRange.Locked = false;
                                         classRange.BackColor = CEditInputRangeColor;
-                                        classRange = InputGrid.Range(tmpRowList.Key, 3, tmpRowList.Key, 6);
+                                        classRange = InputGrid.Range(tmpRowList.Key, C_FIRST_CLASS_COLIDX, tmpRowList.Key, 6);
                                     }
                                 }
 
@@ -617,7 +614,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                                 {
                                     if (findLockClassIdx == 0)
                                     {
-                                        classRange = InputGrid.Range(tmpRowList.Key, 3, tmpRowList.Key, 6);
+                                        classRange = InputGrid.Range(tmpRowList.Key, C_FIRST_CLASS_COLIDX, tmpRowList.Key, 6);
                                         classRange.Locked = false;
                                         classRange.BackColor = CEditInputRangeColor;
 
@@ -630,7 +627,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         }
                         else
                         {
-                            FlexCell.Range classRange = InputGrid.Range(curRowIndx, 3, curRowIndx, 14);
+                            FlexCell.Range classRange = InputGrid.Range(curRowIndx, C_FIRST_CLASS_COLIDX, curRowIndx, 14);
                             classRange.Locked = true;
                             classRange.BackColor = CNoInputRangeColor;
                             m_NoInputRangeList.Add(classRange);
@@ -644,11 +641,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     int mergeRowCnt = dugFaceList.Count == 0 ? 1 : dugFaceList.Count;
                     if (dugFaceList.Count == 0)// 区队下没有有效的掘进面就不能填写数据了
                     {
-                        FlexCell.Range classRange = InputGrid.Range(rowIdxTmp, 3, rowIdxTmp, 14);
+                        FlexCell.Range classRange = InputGrid.Range(rowIdxTmp, C_FIRST_CLASS_COLIDX, rowIdxTmp, 14);
                         m_NoInputRangeList.Add(classRange);
                     }
 
-                    fillRange = InputGrid.Range(rowIdxTmp, 1, rowIdxTmp + mergeRowCnt - 1, 1);
+                    fillRange = InputGrid.Range(rowIdxTmp, C_TEAMNAME_COLIDX, rowIdxTmp + mergeRowCnt - 1, C_TEAMNAME_COLIDX);
                     fillRange.Locked = false;
                     fillRange.Merge(); // 区队合并
                     fillRange.Locked = true;
@@ -666,7 +663,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 }
 
                 // 适当改变Range对象的就行了，随着行数的增减而自动变更的
-                fillRange = InputGrid.Range(C_FILL_DATA_ROWIDX, 3, rowIdxTmp - 1, 14);
+                fillRange = InputGrid.Range(C_FILL_DATA_ROWIDX, C_FIRST_CLASS_COLIDX, rowIdxTmp - 1, 14);
                 m_InputRangeList.Add(fillRange);
                 fillRange = InputGrid.Range(C_FILL_DATA_ROWIDX, 17, rowIdxTmp - 1, 17);
                 m_InputRangeList.Add(fillRange);
@@ -764,7 +761,6 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                     curCell = InputGrid.Cell(rowIdx, 15);
                     if (curCell != null)
                     {
-                        double oldSumVal = curCell.DoubleValue;
                         if (rowTotal > 0.0)
                         {
                             curCell.Text = rowTotal.ToString("0.00");
@@ -906,7 +902,6 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                             if (colClassInfo.Key == classStCol)
                             {
                                 classIdx = classKey;
-                                colClassInfo = m_ClassIdxColIdxList[classKey];
                                 className = colClassInfo.Value;
 
                                 isCellModify = classModifyList[classStCol];
@@ -932,7 +927,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         {
                             taskIdx = m_DugTaskList.IndexOfValue(curCell.Text);
                             if (taskIdx != -1)
-                                curTaskType = (EnumDugTaskType)Convert.ToInt32(m_DugTaskList.Keys[taskIdx]);
+                                curTaskType = (EnumDugTaskType)m_DugTaskList.Keys[taskIdx];
                         }
 
                         EnumDugTaskType nextTaskType = EnumDugTaskType.WFM_DUGTASK_UNKOWN;
@@ -941,7 +936,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         {
                             taskIdx = m_DugTaskList.IndexOfValue(curCell.Text);
                             if (taskIdx != -1)
-                                nextTaskType = (EnumDugTaskType)Convert.ToInt32(m_DugTaskList.Keys[taskIdx]);
+                                nextTaskType = (EnumDugTaskType)m_DugTaskList.Keys[taskIdx];
                         }
                         string remarkText = string.Empty;
                         curCell = InputGrid.Cell(dugFaceRow, InputGrid.Cols - 1);
@@ -956,7 +951,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                             WFMDugLogInfo changeDugLogInfo = curFaceLogInfo.DayDugInfoList[classIdx];
                             if (changeDugLogInfo.IsChecked)
                             {
-                                errorMessage += "\"" + ((WorkFaceBaseInfo)curDugFaceInfo).WorkFaceName + m_CurDailyRptInfo.SelectDate.ToString(C_DATE_FORMAT) + className + "的施工记录已经被地测部门测量校验,不能再修改,";
+                                errorMessage += "\"" + curDugFaceInfo.WorkFaceName + m_CurDailyRptInfo.SelectDate.ToString(C_DATE_FORMAT) + className + "的施工记录已经被地测部门测量校验,不能再修改,";
                             }
                             else
                             {
@@ -1011,7 +1006,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
 
                     if (maxLogClsCount >= 2) // 两个班以上就记录错误
                     {
-                        errorMessage += "\"" + ((WorkFaceBaseInfo)curDugFaceInfo).WorkFaceName + "\"一次不能同时录入多个班进尺:" + fndNewClassDug + ",";
+                        errorMessage += "\"" + curDugFaceInfo.WorkFaceName + "\"一次不能同时录入多个班进尺:" + fndNewClassDug + ",";
                     }
 
                     if (!string.IsNullOrEmpty(errorMessage))
@@ -1042,7 +1037,6 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         /// </summary>
         private bool SaveAndUploadDugLog()
         {
-            bool modifyDugFaceLog = false;
             bool execState = false;
 
             // 最后一个掘进日志信息
@@ -1060,15 +1054,11 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 if (!sheetHasUpdate) return true;
 
                 int uploadCount = 0;
-                List<string> saveDugFaceList = new List<string>();
                 foreach (string dgFaceCode in m_DugFaceRowIdxList.Keys)
                 {
                     DugFaceLogDailyRptItemInfo curFaceLogInfo = m_CurDailyRptInfo.AllDailyRptItemList[dgFaceCode];
                     if (curFaceLogInfo.NewDailyLogList.Count == 0) continue;
                     validDugFaceInfo = curFaceLogInfo.DugFaceInfo;
-
-                    if (curFaceLogInfo.NewDailyLogList.Count > 0)
-                        saveDugFaceList.Add(((WorkFaceBaseInfo)validDugFaceInfo).WorkFaceCode);
 
                     foreach (int classIdx in curFaceLogInfo.NewDailyLogList.Keys)
                     {
@@ -1078,7 +1068,6 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                         if (!dugLogTempInfo.IsNewDugLog)
                         {
                             // 修改日志信息
-                            modifyDugFaceLog = false;
                             dugFaceLogInfo = curFaceLogInfo.DayDugInfoList[dugLogTempInfo.DugClassIndex];
                             dugFaceLogInfo.DugDate = curFaceLogInfo.SelectDate;
                             dugFaceLogInfo.DugLength = dugLogTempInfo.DugLength;
@@ -1086,13 +1075,12 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                             dugFaceLogInfo.CurTaskType = dugLogTempInfo.CurTaskType;
                             dugFaceLogInfo.NextTaskType = dugLogTempInfo.NextTaskType;
                             execState = dugFaceLogInfo.SaveToDB(m_CurUserInfo.UserLoginID);
-                            if (!execState) throw new Exception("修改\"" + ((WorkFaceBaseInfo)validDugFaceInfo).WorkFaceName +
+                            if (!execState) throw new Exception("修改\"" + validDugFaceInfo.WorkFaceName +
                                 "\"" + className + "的施工日志失败");
                         }
                         else
                         {
                             // 新增日志信息
-                            modifyDugFaceLog = true;
                             int dugClassID = curFaceLogInfo.GetDugClassIDbyClassIndex(classIdx);
                             dugFaceLogInfo = new WFMDugLogInfo(dugLogTempInfo.DugDate, dugClassID, dgFaceCode, dugLogTempInfo.DugLength, dugLogTempInfo.CurTaskType, m_CurUserInfo.UserLoginID);
                             dugFaceLogInfo.WorkPerson = dugLogTempInfo.WorkPerson;

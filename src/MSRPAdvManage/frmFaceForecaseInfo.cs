@@ -401,11 +401,9 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 string coalStatus = gridForecastInfo.Cell(nRow, m_FieldsPosition.PosCoalStatus.Column).Text;
                 string otherStatus = gridForecastInfo.Cell(nRow, m_FieldsPosition.PosOtherStatus.Column).Text;
                 double coalThick = gridForecastInfo.Cell(nRow, m_FieldsPosition.PosCoalThick.Column).DoubleValue;
-                string coalThick2 = gridForecastInfo.Cell(nRow, m_FieldsPosition.PosCoalThick.Column).Text;
                 double looseThick = gridForecastInfo.Cell(nRow, m_FieldsPosition.PosLooseThick.Column).DoubleValue;
 
-                WFMFaceForecaseInfo ForecastInfo = null;
-                ForecastInfo = WFMFaceForecaseInfo.GetForecaseInfo(cell.Tag, m_CurWorkDate.ToString(), m_CurWorkClass);
+                WFMFaceForecaseInfo ForecastInfo = WFMFaceForecaseInfo.GetForecaseInfo(cell.Tag, m_CurWorkDate.ToString(), m_CurWorkClass);
 
                 if ((faultStatus == "" && gasStatus == "" && coalStatus == "" && coalThick <= 0 && looseThick <= 0) && otherStatus == "")
                 {//如果没有输入
@@ -580,10 +578,10 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             {
                 gridForecastInfo.PageSetup.Landscape = true;
                 gridForecastInfo.PageSetup.CenterHorizontally = false;
-                gridForecastInfo.PageSetup.TopMargin = Convert.ToSingle(1);
-                gridForecastInfo.PageSetup.BottomMargin = Convert.ToSingle(1);
-                gridForecastInfo.PageSetup.LeftMargin = Convert.ToSingle(0.5);
-                gridForecastInfo.PageSetup.RightMargin = Convert.ToSingle(0.5);
+                gridForecastInfo.PageSetup.TopMargin = 1F;
+                gridForecastInfo.PageSetup.BottomMargin = 1F;
+                gridForecastInfo.PageSetup.LeftMargin = 0.5F;
+                gridForecastInfo.PageSetup.RightMargin = 0.5F;
                 gridForecastInfo.PrintPreview();
             }
             catch
