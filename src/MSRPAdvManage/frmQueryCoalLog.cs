@@ -569,7 +569,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
         }
         #endregion
 
-        #region 编写绑定数据格函数BindDataGrid()
+        #region 绑定数据格
         /// <summary>
         /// 绑定数据格
         /// </summary>
@@ -680,8 +680,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
             dgvCoalLog.Columns["TotalMLength"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
         }
 
-        //编写数据查询函数
-        #region 编码数据查询btnQry_Click()
+        #region 查询数据
         /// <summary>
         /// 查询数据
         /// </summary>
@@ -696,7 +695,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 if (chkCoalTeam.Checked && cmbCoalTeam.SelectedIndex != -1)
                 {
                     string coalTeamName = cmbCoalTeam.Text;
-                    string coalTeamID = m_CoalTeamNameAndID[coalTeamName].ToString();
+                    string coalTeamID = m_CoalTeamNameAndID[coalTeamName];
                     int TeamID = Convert.ToInt32(coalTeamID);
                     strSqlCondition += " and B.CoalTeamID = @CoalTeamID";
                     parameters.Add(new SqlParameter("@CoalTeamID", TeamID));
@@ -714,7 +713,7 @@ namespace IXVOTEC.MSRP.MSRPExcManage.MSRPAdvManage
                 if (chkWorkFace.Checked && cboWorkFace.SelectedIndex != -1)
                 {
                     string strFaceName = cboWorkFace.Text;
-                    string faceID = m_CoalFaceNameAndID[strFaceName].ToString();
+                    string faceID = m_CoalFaceNameAndID[strFaceName];
                     strSqlCondition += " And A.CoalFaceID=@CoalFaceID";
                     parameters.Add(new SqlParameter("@CoalFaceID", faceID));
                 }
