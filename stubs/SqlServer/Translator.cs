@@ -1,5 +1,5 @@
 // SQL Server 替身 (把语句交给 PostgreSQL 的 TDS 服务器) 的 T-SQL → PostgreSQL 翻译器.
-// 只翻译 MSRPAdvManage 发出的语句和 Database/MSRP.sql 用到的写法 (见 shared/gaps-sql.md):
+// 只翻译 MSRPAdvManage 发出的语句和 Database/MSRP.sql 用到的写法:
 // 按词法单元改写, 不做完整语法分析.
 //  - 表名/列名: PostgreSQL 里以 MSRP.sql 写的大小写加引号建表; 语句里的名字按不分大小写查表后加引号,
 //    别名 (AS x) 也加引号, 所以返回的列名就是语句/建表脚本写的大小写; 其余名字 (表别名 a/A) 不加引号, 不分大小写.
